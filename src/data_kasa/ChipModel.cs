@@ -9,6 +9,14 @@ public class ChipModel : BaseData {
 	public const int CATEGORY_ENVIRONMENT = 0;
 	public const int CATEGORY_WORKSHOP = 1;
 	public const int CATEGORY_SIGHTSEEING = 2;
+	// type_ values: those of Tenant.TYPE_*, a floor being a route and the two kinds of step
+	// stairs and escalators.
+	public const int TYPE_TENANT = Tenant.TYPE_TENANT;
+	public const int TYPE_FLOOR = Tenant.TYPE_ROUTE;
+	public const int TYPE_STEP = Tenant.TYPE_STAIR;
+	public const int TYPE_TAISYO = Tenant.TYPE_ESCALATOR;
+	public const int TYPE_ELEVATOR = Tenant.TYPE_ELEVATOR;
+	public const int TYPE_ENTRANCE = Tenant.TYPE_ENTRANCE;
 	public const int FLAG_INIT = 1;
 	public const int FLAG_CONTINUE = 2;
 	public const int FLAG_TRAIN = 4;

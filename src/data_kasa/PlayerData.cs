@@ -157,6 +157,13 @@ namespace data_kasa
                                          /// </summary>
         public const int WEATHER_FEVER = 4;
         /// <summary>
+        /// Rival's fixed base for January: KOENJI is the last-year row and MORI its December in
+        /// TenantData.report_month_plus; the other areas are the months (1-12) in which a rival
+        /// declines more slowly.
+        /// </summary>
+        public enum PARTS_AREA { KOENJI = 1, ROPPONGI, ASAKUSA, AKIHABARA }
+        public enum PARTS_WALK { MORI = 11 }
+        /// <summary>
                                          /// 季節　春
                                          /// </summary>
         public const int SEASON_SPRING = 0;

@@ -1,15 +1,9 @@
 using System;
 
 using kairo;
-using kairo.comp;
-using kairo.data;
-using kairo.draw;
-using kairo.form;
-using kairo.sound;
 using kairo.unity;
 using kairo.unity.form;
 using kairo.unity.util;
-using kairo.util;
 using game_kasa;
 
 

@@ -2,15 +2,9 @@ using System;
 using java.io;
 
 using kairo;
-using kairo.comp;
-using kairo.data;
-using kairo.draw;
-using kairo.form;
-using kairo.sound;
 using kairo.unity;
 using kairo.unity.form;
 using kairo.unity.util;
-using kairo.util;
 using game_kasa;
 
 

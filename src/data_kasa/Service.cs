@@ -1,8 +1,6 @@
 using System;
 
 using kairo;
-using kairo.data;
-using kairo.form;
 using kairo.unity.util;
 using kairo.unity;
 

@@ -1,8 +1,6 @@
 using System;
 
 using kairo;
-using kairo.data;
-using kairo.util;
 using kairo.unity.util;
 using kairo.unity;
 using game_kasa;
@@ -290,11 +288,11 @@ namespace data_kasa
                         // A`[iìŹNPA[Ěē
                         if (PlayerData.GetInstance().spFloor_numFind[ch_result] != true)
                         {
-                            PlayerData.GetInstance().Cal_departSalePoint((int)PlayerData.DEPART_SALE.INDEX_SPACE, 1);
+                            PlayerData.GetInstance().Cal_departSalePoint(PlayerData.SALEPID_SPFLOOR, 1);
                         }
                         else
                         {
-                            PlayerData.GetInstance().Cal_departSalePoint((int)PlayerData.DEPART_SALE.INDEX_SPACE, 0);
+                            PlayerData.GetInstance().Cal_departSalePoint(PlayerData.SALEPID_SPFLOOR, 0);
                         }
                         PlayerData.GetInstance().spFloor_numFind[ch_result] = true;
                         flg_spFloor = true;
@@ -309,9 +307,9 @@ namespace data_kasa
                 
                 PlayerData pdat = PlayerData.GetInstance();
                 // The event fires once per save, guarded by the event bit.
-                if (BitUtil.Check(pdat.flg_eventAct3, (int)PlayerData.FLG_EVENT_ACT3.SPFLOOR_0) == false)
+                if (BitUtil.Check(pdat.flg_eventAct3, PlayerData.EVENT_ACT3_INIT_SPFLOOR) == false)
                 {
-                    pdat.flg_eventAct3 = BitUtil.On(pdat.flg_eventAct3, (int)PlayerData.FLG_EVENT_ACT3.SPFLOOR_0);
+                    pdat.flg_eventAct3 = BitUtil.On(pdat.flg_eventAct3, PlayerData.EVENT_ACT3_INIT_SPFLOOR);
 
                     // XAbv
                     main.AppData.GetInstance().ExecEvent(7, main.AppData.GetInstance().save_.strs[0]);

@@ -74,9 +74,11 @@ namespace data_kasa {
 
         /* 展示場所信仰ボーナス */
         public int flg_spFloor;
+        public enum FLG_SPFLOOR { OFF }
         
         /* 設備ボーナス（他のテナントからの）*/
         public int flg_equipBonus;
+        public enum FLG_EQUIPBONUS { OFF }
 
         /* とりあえず２ステップのセール実装 */
         public int sale_point;		//１以上はセール中

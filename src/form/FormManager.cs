@@ -2,9 +2,9 @@ using System;
 
 using java.lang;
 
-using bririlin.unity.ui;
-using bririlin.unity.surface;
-using bririlin.unity.form;
+using kairo.unity.ui;
+using kairo.unity.surface;
+using kairo.unity.form;
 
 namespace form
 {
@@ -84,7 +84,7 @@ namespace form
                 try
                 {
                     Canvas canvas = Canvas.GetInstance();
-                    bririlin.unity.surface.SurfaceManagerBase surfaceManager = canvas.GetSurfaceManager();
+                    kairo.unity.surface.SurfaceManagerBase surfaceManager = canvas.GetSurfaceManager();
                     JThread.Sleep(sleep - subTime);
                     // The second zero-length sleep yields the thread once more after the timed
                     // sleep.

@@ -2,12 +2,12 @@ using java.lang;
 
 using surface;
 
-using bririlin.unity.form;
-using bririlin.unity.ui;
-using bririlin.unity.io;
-using bririlin.unity.util;
-using bririlin.unity.surface;
-using bririlin.common.cfg;
+using kairo.unity.form;
+using kairo.unity.ui;
+using kairo.unity.io;
+using kairo.unity.util;
+using kairo.unity.surface;
+using Config = cfg.MyConfig;
 
 namespace form
 {

@@ -4,25 +4,18 @@ using java.lang;
 using java.io;
 using java.util;
 using UnityEngine;
-using Color = UnityEngine.Color;
-using Rect = kairo.unity.Rect;
 using Camera = game_kasa.Camera;
 
 using data_kasa;
 using kairo.unity.util;
-using kairo.unity.math;
-using kairo.unity.asset;
 using kairo.unity.form;
-using kairo.unity.view;
-using kairo.unity.debug;
-using kairo.unity.sound;
-using kairo.common.cfg;
+using Config = cfg.MyConfig;
 using main;
 using surface;
 using kairo.unity;
 
 namespace form {
-	public class SubForm : MyFormBase {
+	public partial class SubForm : MyFormBase {
 		
 		//############################################################//
 		//[Method]サブフォームアップデート作成（アプリ依存ver）
@@ -194,7 +187,7 @@ namespace form {
 					if (result == 0) {
 						//フラグON
 						this.p_data.flg_newMark = BitUtil.On(this.p_data.flg_newMark, TYPE_TENANT_ALL);
-						this.Push(this.MakeTalkForm(7));
+						this.Push(MakeTalkForm(7));
 						return this.Pop();
 					}
 					this.dialog_ = null;
@@ -298,7 +291,7 @@ namespace form {
 				//---キャンセルボタン
 				else if (apdat_.IsPushSoftLabel(3)) {
 					//フラグON
-					dialog_ = this.MakeDialog("取引を終了しますか", BUTTONSTR_HAI_IIE);
+					dialog_ = MakeDialog("取引を終了しますか", BUTTONSTR_HAI_IIE);
 					return this.Push(dialog_);
 				}
 			}
@@ -435,11 +428,11 @@ namespace form {
 						if (type_ == TYPE_SERVICE_INTRODUCE) {
 							// INTRODUCE develops the slot currently in progress. INTRODUCE2
 							// develops the slot index passed in as value1_.
-							want_id = this.tenant.chip_tenant.service_id[tenant.tenantData.slot_nowIndex];
+							want_id = tenant.chip_tenant.service_id[tenant.tenantData.slot_nowIndex];
 						}
 						else {
 							//通常商品容量満杯時
-							want_id = this.tenant.chip_tenant.service_id[this.value1_];
+							want_id = tenant.chip_tenant.service_id[this.value1_];
 						}
 						
 						Service service = apdat_.service[want_id];
@@ -499,7 +492,7 @@ namespace form {
 					else {
 						// When the cursor has not moved but the slot is now developed while the
 						// left label still shows the default label, the labels are refreshed.
-						if (BitUtil.Check(this.tenant.tenantData.slot_release, 1 << select_)) { //プレイヤーがすでに開発済みかチェック
+						if (BitUtil.Check(tenant.tenantData.slot_release, 1 << select_)) { //プレイヤーがすでに開発済みかチェック
 							if (this.GetLeftSoftLabel().Equals(AppData.softLabels_[0])) {
 								this.SetSoftLabel_serviceOnOff(tenant.tenantData, select_);
 							}
@@ -509,7 +502,7 @@ namespace form {
 				//---もどる--- 
 				if (canvas_.CheckKeyPulse(BUTTON_PUSH) || (Config.DEBUG_CMD && canvas_.CheckKeyState(BUTTON_MENU))) {
 					// Pressing on an undeveloped slot opens the development offer for that slot.
-					if (BitUtil.Check(this.tenant.tenantData.slot_release, 1 << select_) == false) { //プレイヤーがまだ開発していない場合
+					if (BitUtil.Check(tenant.tenantData.slot_release, 1 << select_) == false) { //プレイヤーがまだ開発していない場合
 						SubForm new_sub = new SubForm(TYPE_SERVICE_INTRODUCE2, select_);
 						this.Push(new_sub);
 					}
@@ -520,8 +513,8 @@ namespace form {
 				}
 				//---入れ替えボタン
 				else if (apdat_.IsPushSoftLabel(TYPE_AREA_TOP)) {
-					if (BitUtil.Check(this.tenant.tenantData.slot_release, 1 << select_) == true) { //プレイヤーが開発済みにだけ切り替え可
-						this.tenant.tenantData.service_onOff[this.select_] = true;
+					if (BitUtil.Check(tenant.tenantData.slot_release, 1 << select_) == true) { //プレイヤーが開発済みにだけ切り替え可
+						tenant.tenantData.service_onOff[this.select_] = true;
 						this.SetSoftLabel_serviceOnOff(tenant.tenantData, select_);
 						
 						// Form type 48 plays the swap animation. Its handler writes the service
@@ -531,11 +524,11 @@ namespace form {
 				}
 				//---削除ボタン
 				else if (apdat_.IsPushSoftLabel(TYPE_AREA_TOP2)) {
-					if (BitUtil.Check(this.tenant.tenantData.slot_release, 1 << select_) == true) { //プレイヤーが開発済みにだけ切り替え可
-						this.tenant.tenantData.service_onOff[this.select_] = false;
+					if (BitUtil.Check(tenant.tenantData.slot_release, 1 << select_) == true) { //プレイヤーが開発済みにだけ切り替え可
+						tenant.tenantData.service_onOff[this.select_] = false;
 						this.SetSoftLabel_serviceOnOff(tenant.tenantData, select_);
 						// Switching a slot off recomputes the tenant's parameters at once.
-						this.tenant.tenantData.SetParamData();
+						tenant.tenantData.SetParamData();
 					}
 				}
 				
@@ -568,16 +561,16 @@ namespace form {
 						int nowOn_index = 0;
 						// The slot is found by matching value1_ against the chip's service list.
 						// If nothing matches, slot 0 is used.
-						for (int i = 0; i< this.tenant.tenantData.service_id.Length; i++) {
+						for (int i = 0; i< tenant.tenantData.service_id.Length; i++) {
 							if (tenant.chip_tenant.service_id[i] == nowOn_id) {
 								nowOn_index = i;
 								break;
 							}
 						}
 						
-						this.tenant.tenantData.service_id[nowOn_index] = nowOn_id;
-						this.tenant.tenantData.service_onOff[nowOn_index] = true;
-						this.tenant.tenantData.SetParamData();
+						tenant.tenantData.service_id[nowOn_index] = nowOn_id;
+						tenant.tenantData.service_onOff[nowOn_index] = true;
+						tenant.tenantData.SetParamData();
 						
 						this.Pop();
 					}
@@ -609,13 +602,13 @@ namespace form {
 						
 						int want_id = value1_;
 						// Know-how rises on every attempt, success or failure.
-						this.tenant.tenantData.service_knowhow ++;
+						tenant.tenantData.service_knowhow ++;
 						//成功時だけ
 						if (p_data.flg_serviceDevelopSccess) {
 							apdat_.PlaySe(9);
 							//新しいもののない(スロットでない)場合
 							int slot_index = 0;
-						    for (int i = 0; i < this.tenant.chip_tenant.service_id.Length; i++) {
+						    for (int i = 0; i < tenant.chip_tenant.service_id.Length; i++) {
 						        if (want_id == tenant.chip_tenant.service_id[i]) {
 						            slot_index = i;
 						            break;
@@ -623,14 +616,14 @@ namespace form {
 						    }
 							tenant.tenantData.slot_release = BitUtil.On(tenant.tenantData.slot_release,(1 << slot_index));
 							//準備中から再スタートさせる
-							for (int i = 0; i < this.tenant.chip_tenant.service_id.Length; i++) {
-						        if (!BitUtil.Check(this.tenant.tenantData.slot_release, 1 << i)) {
+							for (int i = 0; i < tenant.chip_tenant.service_id.Length; i++) {
+						        if (!BitUtil.Check(tenant.tenantData.slot_release, 1 << i)) {
 						            tenant.tenantData.slot_nowIndex = i;
 						            break;
 						        }
 								else {
-									if (i == (this.tenant.chip_tenant.service_id.Length - 1)) {
-										tenant.tenantData.slot_nowIndex = this.tenant.chip_tenant.service_id.Length-1;
+									if (i == (tenant.chip_tenant.service_id.Length - 1)) {
+										tenant.tenantData.slot_nowIndex = tenant.chip_tenant.service_id.Length-1;
 										break;
 									}
 								}
@@ -1259,7 +1252,7 @@ namespace form {
 				        //＞経験値獲得表示へ
 						else {
 					        // The clerk is stored on this form before the detail is pushed.
-					        this.clerk = apdat_.clerk[p_data.clerk_id[choiseIndex]];
+					        clerk = apdat_.clerk[p_data.clerk_id[choiseIndex]];
 					        return this.Push(new SubForm(TYPE_CLERK_INFO, choiseIndex));
 						}
 					}
@@ -1267,7 +1260,7 @@ namespace form {
 					else {
 						//フラグON
 						this.p_data.flg_eventAct = BitUtil.On(this.p_data.flg_eventAct, 0x080000);
-						this.Push(this.MakeTalkForm(TYPE_CLERK_INFO));//追加店員説明
+						this.Push(MakeTalkForm(TYPE_CLERK_INFO));//追加店員説明
 					}
 				}
 				//---キャンセルボタン--- 
@@ -1287,7 +1280,7 @@ namespace form {
 					if (!is_clerkSet && !BitUtil.Check(p_data.flg_eventAct, 0x400000)) {
 						p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, 0x400000);
 						//情報提供
-						apdat_.frmTest_.Push(this.MakeTalkForm(TYPE_SALE_RESULT_RANKUP));
+						apdat_.frmTest_.Push(MakeTalkForm(TYPE_SALE_RESULT_RANKUP));
 					}
 				}
 			}
@@ -1325,10 +1318,10 @@ namespace form {
 						//メッセージ表示
 						if (!BitUtil.Check(p_data.flg_eventAct2, 0x00010000)) {
 							p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x00010000);
-							this.Push(this.MakeTalkForm(115, p_data.now_departRank +"\t"+ gold_str));
+							this.Push(MakeTalkForm(115, p_data.now_departRank +"\t"+ gold_str));
 						}
 						else {
-							this.Push(this.MakeTalkForm(114, p_data.now_departRank +"\t"+ gold_str));
+							this.Push(MakeTalkForm(114, p_data.now_departRank +"\t"+ gold_str));
 						}
 						
 						
@@ -1500,10 +1493,10 @@ namespace form {
                         fm.Pop();
 						
 						string str = StringUtil.Replace(LT("<0>さんを<br>雇用しました!"), java.lang.JString.ValueOf(clerk.name_));
-                        this.Push(this.MakeDialog(str));
+                        this.Push(MakeDialog(str));
 						
                         if (clerk.talkId_employ_ != -1) {
-                            this.Push(this.MakeTalkForm(clerk.talkId_employ_));
+                            this.Push(MakeTalkForm(clerk.talkId_employ_));
                         }
                         else {
                             // Without a dedicated line, one of five generic talks from 26 is used.
@@ -1515,7 +1508,7 @@ namespace form {
                         }
 					}
                     else {
-						return this.Push(this.MakeDialog("お金が足りません"));
+						return this.Push(MakeDialog("お金が足りません"));
 					}
 				}
 				//---キャンセルボタン
@@ -1540,7 +1533,7 @@ namespace form {
                     fm.Pop();
 
                     if (c.talkId_sack_ != -1) {
-                        this.Push(this.MakeTalkForm(c.talkId_sack_));
+                        this.Push(MakeTalkForm(c.talkId_sack_));
                     }
                     else {
                         int index = GameUtil.Random(5);
@@ -1604,7 +1597,7 @@ namespace form {
 								p_data.flg_game = BitUtil.On(p_data.flg_game, 0x0008);
 								apdat_.frmTest_.Regist_topHelp("ﾒﾆｭｰ｢店員変更｣が追加されました", 60);
 								p_data.flg_newMark = BitUtil.On(p_data.flg_newMark, 0x04);
-								this.Push(this.MakeTalkForm(125));
+								this.Push(MakeTalkForm(125));
 							}
 						}
 						else if (value1_ == 1) {											
@@ -1613,7 +1606,7 @@ namespace form {
 							//追加客
 							if (!BitUtil.Check(p_data.flg_eventAct, 0x1000000)) {
 								p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, 0x1000000);
-								this.Push(this.MakeTalkForm(TYPE_EVENT_NEWCUSTOMER));
+								this.Push(MakeTalkForm(TYPE_EVENT_NEWCUSTOMER));
 							}
 							
 							
@@ -1703,7 +1696,7 @@ namespace form {
 								//情報提供
 								if (!BitUtil.Check(p_data.flg_eventAct2, 0x00200000)) {
 									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x00200000);
-									SubForm new_sub = this.MakeTalkForm(123);
+									SubForm new_sub = MakeTalkForm(123);
 									this.Push(new_sub);
 									new_sub.humanCharaIndex_ = customer_select.id_;
 								}
@@ -1715,7 +1708,7 @@ namespace form {
 									// The talk for bonus 2 is shown only when value2_ is a valid
 									// chip model index.
 									if (value2_ >= 0 && (value2_ < apdat_.chipModels_K_.Length)) {
-										SubForm new_sub = this.MakeTalkForm(120, apdat_.save_.strs[0]);
+										SubForm new_sub = MakeTalkForm(120, apdat_.save_.strs[0]);
 										this.Push(new_sub);
 										new_sub.humanCharaIndex_ = customer_select.id_;
 									}
@@ -1725,7 +1718,7 @@ namespace form {
 								//情報提供
 								if (!BitUtil.Check(p_data.flg_eventAct2, 0x00100000)) {
 									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x00100000);
-									SubForm new_sub = this.MakeTalkForm(122);
+									SubForm new_sub = MakeTalkForm(122);
 									this.Push(new_sub);
 									new_sub.humanCharaIndex_ = customer_select.id_;
 								}
@@ -1734,7 +1727,7 @@ namespace form {
 								//情報提供
 								if (!BitUtil.Check(p_data.flg_eventAct2, 0x00080000)) {
 									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x00080000);
-									SubForm new_sub = this.MakeTalkForm(121);
+									SubForm new_sub = MakeTalkForm(121);
 									this.Push(new_sub);
 									new_sub.humanCharaIndex_ = customer_select.id_;
 								}
@@ -1794,17 +1787,17 @@ namespace form {
 						//情報提供
 						if (!BitUtil.Check(p_data.flg_eventAct, 0x4000)) {
 							p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, 0x4000);
-							this.Push(this.MakeTalkForm(TYPE_AREA_INVEST_SALE));
+							this.Push(MakeTalkForm(TYPE_AREA_INVEST_SALE));
 						}
 						
 
 						if (customer_select.regularBonus_id_ == 2) { //客情報獲得
 							//情報提供
 							if (customer_select.regularBonus_param_ == data_kasa.Customer.ID_TINPANG) {
-								this.Push(this.MakeTalkForm(113));
+								this.Push(MakeTalkForm(113));
 							}
 							else if (customer_select.regularBonus_param_ == data_kasa.Customer.ID_SOFUKO) {
-								this.Push(this.MakeTalkForm(112));
+								this.Push(MakeTalkForm(112));
 							}
 						}
 					}
@@ -1887,17 +1880,17 @@ namespace form {
 						}
 						else if(num == 3){
 							//情報提供
-							this.Push(this.MakeTalkForm(124));
+							this.Push(MakeTalkForm(124));
 						}
 						else{
 							//情報提供
-							this.Push(this.MakeTalkForm(101));
+							this.Push(MakeTalkForm(101));
 						}
 					}
 					//突然の裏切り
 					else if(value1_ == 1){
 						//情報提供
-						return this.Push(this.MakeTalkForm(105));
+						return this.Push(MakeTalkForm(105));
 					}
 				}
 				//---キャンセルボタン

@@ -9,18 +9,11 @@ using kairo.unity.form;
 using kairo.unity.graph;
 using kairo.unity.surface;
 
-using kairo.math;
 using kairo.common;
-using kairo.common.time;
-using kairo.common.sns;
-using kairo.common.cfg;
-using kairo.common.encoding;
-using kairo.common.manager;
+using Config = cfg.MyConfig;
 
-using kasa;
 using data_kasa;
 using game_kasa;
-using async_kasa;
 
 using main;
 namespace form

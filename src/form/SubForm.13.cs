@@ -4,7 +4,7 @@ using game_kasa;
 using main;
 using surface;
 using data_kasa;
-using kairo.common.cfg;
+using Config = cfg.MyConfig;
 using kairo.unity.graph;
 using kairo.unity.ui;
 using kairo.unity.util;
@@ -192,16 +192,16 @@ public partial class SubForm : MyFormBase {
                 // depends on the stack.
                 base.Pop();
                 if (this.clearPoint_score > this.clearPoint_highScore) {
-                    base.Push(this.MakeTalkForm(2, AppData.CommaSeparate(this.clearPoint_score)));
+                    base.Push(MakeTalkForm(2, AppData.CommaSeparate(this.clearPoint_score)));
                     // The high score and the matching name string are written together, so both
                     // system-save slots always describe the same run.
                     this.apdat_.sysSave_.lngs[0] = this.clearPoint_score;
                     this.apdat_.sysSave_.strs[0] = this.apdat_.save_.strs[0];
                 }
                 else {
-                    base.Push(this.MakeTalkForm(3, AppData.CommaSeparate(this.clearPoint_score)));
+                    base.Push(MakeTalkForm(3, AppData.CommaSeparate(this.clearPoint_score)));
                 }
-                base.Push(this.MakeTalkForm(4, null));
+                base.Push(MakeTalkForm(4, null));
                 this.clearPoint_cnt = 0;
                 this.clearPoint_mode = 7;
             }
@@ -665,7 +665,7 @@ public partial class SubForm : MyFormBase {
                 // category-2 talk is shown at most once per save.
                 if (num != 0 && SubForm.buildCategory_ == 2 && !BitUtil.Check(this.p_data.flg_eventAct, 65536)) {
                     this.p_data.flg_eventAct = BitUtil.On(this.p_data.flg_eventAct, 65536);
-                    base.Push(this.MakeTalkForm(65, null));
+                    base.Push(MakeTalkForm(65, null));
                 }
                 kairo.unity.surface.TouchComponent component2 = MyFormBase.view_.GetComponent(3, 327680 | SubForm.buildCategory_);
                 if (component2 != null) {

@@ -8,7 +8,7 @@ namespace form
 	
 	public partial class SubForm : MyFormBase
 	{
-		public static SubForm MakeTalkForm(int msgId, string arg)
+		public static SubForm MakeTalkForm(int msgId, string arg = null)
 		{
 			AppData appData = AppData.GetInstance();
 			string textId = AppData.talks_[msgId];

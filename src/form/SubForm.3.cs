@@ -1,6 +1,6 @@
 using java.lang;
 using java.util;
-using kairo.common.cfg;
+using Config = cfg.MyConfig;
 using kairo.unity.form;
 using kairo.unity.ui;
 using kairo.unity.util;

@@ -2,14 +2,14 @@ namespace form
 {
 	using System;
 
-	using Graphics = bririlin.unity.ui.Graphics;
-	using TouchOption = bririlin.unity.surface.TouchOption;
+	using Graphics = kairo.unity.ui.Graphics;
+	using TouchOption = kairo.unity.surface.TouchOption;
 
 	/// <summary>
 	/// Partial class: draws the pop-up window selected by type_ and registers its touch areas each
 	/// frame. Types not handled here fall through to _draw4.
 	/// </summary>
-	public class SubForm : MyFormBase
+	public partial class SubForm : MyFormBase
 	{
 		private void _draw(Graphics g)
 		{
@@ -29,7 +29,7 @@ namespace form
 			if (!IsSpecialWindow() && !IsMenu() && !apdat_.IsTopForm(this))
 			{
 				err_line = 202;
-				bririlin.unity.form.FormBase baseForm = formMan_.GetTopForm();
+				kairo.unity.form.FormBase baseForm = formMan_.GetTopForm();
 				if (baseForm == null)
 				{
 					return;
@@ -47,14 +47,14 @@ namespace form
 				}
 				err_line = 204;
 			}
-			bririlin.unity.ui.Font font = g.GetFont(null);
+			kairo.unity.ui.Font font = g.GetFont(null);
 			// Types 1, 12 and 17 share the short message window with a row of choice buttons.
 			if (type_ == 1 || type_ == 12 || type_ == 17)
 			{
 				err_line = 205;
 				apdat_.DrawWindow(g, 210, 110, 0, "メッセージ");
 				apdat_.DrawBox(g, 26, 90, 213, 148);
-				bririlin.unity.ui.TextLayout.Draw(g, text_, 26.0f, 105.0f, 187.0f, 32.0f, SC_WINDOW_BLACK, 6, TYPE_TENANT_LVUP);
+				kairo.unity.ui.TextLayout.Draw(g, text_, 26.0f, 105.0f, 187.0f, 32.0f, SC_WINDOW_BLACK, 6, TYPE_TENANT_LVUP);
 				err_line = 206;
 				// Type 12 shows its buttons only once saveState_ reaches 2. For other types this
 				// test is always true.
@@ -104,7 +104,7 @@ namespace form
 			{
 				apdat_.DrawWindow(g, 210, 128, 0, "メッセージ");
 				apdat_.DrawBox(g, 26, TYPE_EVENT_PROJECT_BUSINESS, 213, 157);
-				bririlin.unity.ui.TextLayout.Draw(g, text_, 26.0f, 81.0f, 187.0f, 76.0f, SC_WINDOW_BLACK, 6, TYPE_TENANT_LVUP);
+				kairo.unity.ui.TextLayout.Draw(g, text_, 26.0f, 81.0f, 187.0f, 76.0f, SC_WINDOW_BLACK, 6, TYPE_TENANT_LVUP);
 				// Type is already 2 here, so this test is always true.
 				if ((type_ != 12 || saveState_ == 2))
 				{
@@ -164,7 +164,7 @@ namespace form
 					if (frame_ >= frameMax)
 					{
 						g.SetColor(Graphics.GetColorOfRGB(255, 236, 245));
-						g.DrawString(bririlin.unity.util.StringUtil.Replace(LT("<0>を開発中"), java.lang.JString.ValueOf(text_)), 156 + menuW, 40 - 8, 2);
+						g.DrawString(kairo.unity.util.StringUtil.Replace(LT("<0>を開発中"), java.lang.JString.ValueOf(text_)), 156 + menuW, 40 - 8, 2);
 						g.DrawString(value1_ + "%", 230 + menuW, 44, 4);
 						g.DrawImage(apdat_.resCom2_.img[101], 86 + menuW, 42, 16, 0, 16, 17);
 					}
@@ -360,7 +360,7 @@ namespace form
 				// frames 5 and 60.
 				int wy = game_kasa.GameUtil.RateConvert(frame_, 5, 60, 0, 48, true);
 				g.ClipRect(0, eventY, 240, wy, true);
-				bririlin.unity.ui.TextLayout.Draw(g, eventTexts_[page_], 28.0f, eventY, 182.0f, 49.0f, Graphics.GetColorOfRGB(TYPE_SKILL_EQUIP, TYPE_TENANT_BONUS, TYPE_CUSTOMER_ITIGEN_INFO), 4, 2);
+				kairo.unity.ui.TextLayout.Draw(g, eventTexts_[page_], 28.0f, eventY, 182.0f, 49.0f, Graphics.GetColorOfRGB(TYPE_SKILL_EQUIP, TYPE_TENANT_BONUS, TYPE_CUSTOMER_ITIGEN_INFO), 4, 2);
 				g.PopClip();
 				if (frame_ >= 60)
 				{
@@ -487,7 +487,7 @@ namespace form
 							}
 							// In a trial build with ads, the first orientation choice is greyed
 							// out and the hint explains why. Its touch area is still registered.
-							if ((i == CONFIG_ORIENTATION && j == 0) && (bririlin.common.cfg.Config.ADMOB_ENABLE && bririlin.common.cfg.Config.TRIAL_VERSION))
+							if ((i == CONFIG_ORIENTATION && j == 0) && (cfg.MyConfig.ADMOB_ENABLE && cfg.MyConfig.TRIAL_VERSION))
 							{
 								g.SetColor(128, 128, 128);
 							}
@@ -564,7 +564,7 @@ namespace form
 				}
 				else if (select_ == CONFIG_ORIENTATION)
 				{
-					if (bririlin.common.cfg.Config.ADMOB_ENABLE && bririlin.common.cfg.Config.TRIAL_VERSION)
+					if (cfg.MyConfig.ADMOB_ENABLE && cfg.MyConfig.TRIAL_VERSION)
 					{
 						g.SetColor(Graphics.GetColorOfRGB(200, 0, 0));
 						g.DrawString("横画面モードは", y[7] + 15, nameY, 17);
@@ -596,7 +596,7 @@ namespace form
 				{
 					g.SetColor(Graphics.GetColorOfRGB(TYPE_TENANT_INFO_2, TYPE_TENANT_INFO_2, TYPE_TENANT_INFO_2));
 					g.DrawString("このゲームについて", 120, 70, 2);
-					g.DrawString(LT("開店デパート日記") + (bririlin.common.cfg.Config.TRIAL_VERSION ? " Lite" : ""), 120, 162, 2);
+					g.DrawString(LT("開店デパート日記") + (cfg.MyConfig.TRIAL_VERSION ? " Lite" : ""), 120, 162, 2);
 					g.DrawString("(C)サンプルソフト", 120, 178, 2);
 					Draw_manual(g);
 				}
@@ -713,7 +713,7 @@ namespace form
 					else
 					{
 						cmodel = apdat_.chipModels_K_[model[1]];
-						bririlin.unity.ui.ResourceManager res = apdat_.resCom_;
+						kairo.unity.ui.ResourceManager res = apdat_.resCom_;
 						int kuso = cmodel.size_yoko_;
 						// Wide models are shifted left by half their tile count, but never past
 						// the left edge of the cell.

@@ -1,12 +1,12 @@
 using game_kasa;
 using java.lang;
 using java.util;
-using bririlin.unity.ui;
-using bririlin.unity.util;
+using kairo.unity.ui;
+using kairo.unity.util;
 using data_kasa;
 using main;
 using surface;
-using bririlin.unity.surface;
+using kairo.unity.surface;
 namespace form
 {
 	public partial class SubForm : MyFormBase
@@ -187,7 +187,7 @@ namespace form
 						// depart_lv stars are lit and the rest of the 5 are drawn as empty slots.
 						if (i < this.p_data.depart_lv)
 						{
-							SubForm.DrawStar(g, 146 + 13 * i + 5, num14 + 5, this.frame_);
+							DrawStar(g, 146 + 13 * i + 5, num14 + 5, this.frame_);
 						}
 						else
 						{

@@ -1,14 +1,10 @@
-using core.definition;
 using data_kasa;
 using game_kasa;
-using game_kasa.information;
 using java.lang;
 using java.util;
 using main;
-using definition;
 using kairo.unity.ui;
 using kairo.unity.util;
-using kairo.unity.effect;
 using kairo.unity.surface;
 using UnityEngine;
 

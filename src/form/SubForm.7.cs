@@ -5,10 +5,8 @@ using kairo.unity.ui;
 using kairo.unity.surface;
 using kairo.unity.util;
 using game_kasa;
-using master_kasa;
 using data_kasa;
 using main;
-using util;
 using surface;
 
 namespace form

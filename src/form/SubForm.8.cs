@@ -1,11 +1,11 @@
-using bririlin.unity;
-using bririlin.unity.ui;
-using bririlin.unity.util;
+using kairo.unity;
+using kairo.unity.ui;
+using kairo.unity.util;
 namespace form
 {
 	public partial class SubForm : MyFormBase
 	{
-		private void _draw3(bririlin.unity.ui.Graphics g)
+		private void _draw3(kairo.unity.ui.Graphics g)
 		{
 			if (this.type_ == 82)
 			{
@@ -45,66 +45,66 @@ namespace form
 				g.DrawString("ランクアップ条件", 120f, (float)num, 2);
 				num += 28;
 				g.SetColor(form.SubForm.SC_WINDOW_BLUE);
-				g.DrawString(this.LF("10"), "月間売上", 25f, (float)num);
+				g.DrawString(LF("10"), "月間売上", 25f, (float)num);
 				g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-				g.DrawString(this.LF("10"), StringUtil.Replace(form.MyFormBase.LT("<0>以上"), java.lang.JString.ValueOf((object)form.MyFormBase.YEN("万円", (long)rankingEva.monthRankUp_term_income))), 169f, (float)num, 4);
+				g.DrawString(LF("10"), StringUtil.Replace(form.MyFormBase.LT("<0>以上"), java.lang.JString.ValueOf((object)form.MyFormBase.YEN("万円", (long)rankingEva.monthRankUp_term_income))), 169f, (float)num, 4);
 				// flg_rup slots 0 to 3 match the four condition rows in drawing order: sales,
 				// shops, regulars, building.
 				if (this.p_data.flg_rup[0])
 				{
 					g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-					g.DrawString(this.LF("10"), "達成", 199f, (float)num, 2);
+					g.DrawString(LF("10"), "達成", 199f, (float)num, 2);
 				}
 				else
 				{
 					g.SetColor(form.SubForm.SC_WINDOW_RED);
-					g.DrawString(this.LF("10"), "未達成", 199f, (float)num, 2);
+					g.DrawString(LF("10"), "未達成", 199f, (float)num, 2);
 				}
 				num += 27;
 				g.SetColor(form.SubForm.SC_WINDOW_BLUE);
-				g.DrawString(this.LF("10"), "店舗数", 25f, (float)num);
+				g.DrawString(LF("10"), "店舗数", 25f, (float)num);
 				g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-				g.DrawString(this.LF("10"), StringUtil.Replace(form.MyFormBase.LT("<0>軒以上"), java.lang.JString.ValueOf((object)main.AppData.CommaSeparate(rankingEva.monthRankUp_term_tenantRootNum))), 169f, (float)num, 4);
+				g.DrawString(LF("10"), StringUtil.Replace(form.MyFormBase.LT("<0>軒以上"), java.lang.JString.ValueOf((object)main.AppData.CommaSeparate(rankingEva.monthRankUp_term_tenantRootNum))), 169f, (float)num, 4);
 				if (this.p_data.flg_rup[1])
 				{
 					g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-					g.DrawString(this.LF("10"), "達成", 199f, (float)num, 2);
+					g.DrawString(LF("10"), "達成", 199f, (float)num, 2);
 				}
 				else
 				{
 					g.SetColor(form.SubForm.SC_WINDOW_RED);
-					g.DrawString(this.LF("10"), "未達成", 199f, (float)num, 2);
+					g.DrawString(LF("10"), "未達成", 199f, (float)num, 2);
 				}
 				num += 27;
 				g.SetColor(form.SubForm.SC_WINDOW_BLUE);
-				g.DrawString(this.LF("10"), "常連数 ", 25f, (float)num);
+				g.DrawString(LF("10"), "常連数 ", 25f, (float)num);
 				g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-				g.DrawString(this.LF("10"), StringUtil.Replace(form.MyFormBase.LT("<0>人以上"), java.lang.JString.ValueOf((object)main.AppData.CommaSeparate(rankingEva.monthRankUp_term_regularNum))), 169f, (float)num, 4);
+				g.DrawString(LF("10"), StringUtil.Replace(form.MyFormBase.LT("<0>人以上"), java.lang.JString.ValueOf((object)main.AppData.CommaSeparate(rankingEva.monthRankUp_term_regularNum))), 169f, (float)num, 4);
 				if (this.p_data.flg_rup[2])
 				{
 					g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-					g.DrawString(this.LF("10"), "達成", 199f, (float)num, 2);
+					g.DrawString(LF("10"), "達成", 199f, (float)num, 2);
 				}
 				else
 				{
 					g.SetColor(form.SubForm.SC_WINDOW_RED);
-					g.DrawString(this.LF("10"), "未達成", 199f, (float)num, 2);
+					g.DrawString(LF("10"), "未達成", 199f, (float)num, 2);
 				}
 				// The required building's name comes from chipModels_K_ keyed by the tenant id
 				// stored in the rank data.
 				data_kasa.ChipModel chipModel = this.apdat_.chipModels_K_[rankingEva.monthRankUp_term_tenantId];
 				num += 27;
 				g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-				g.DrawString(this.LF("10"), StringUtil.Replace(form.MyFormBase.LT("<0>を建設する"), java.lang.JString.ValueOf((object)chipModel.name_)), 90f, (float)num, 2);
+				g.DrawString(LF("10"), StringUtil.Replace(form.MyFormBase.LT("<0>を建設する"), java.lang.JString.ValueOf((object)chipModel.name_)), 90f, (float)num, 2);
 				if (this.p_data.flg_rup[3])
 				{
 					g.SetColor(form.SubForm.SC_WINDOW_BLACK);
-					g.DrawString(this.LF("10"), "達成", 199f, (float)num, 2);
+					g.DrawString(LF("10"), "達成", 199f, (float)num, 2);
 				}
 				else
 				{
 					g.SetColor(form.SubForm.SC_WINDOW_RED);
-					g.DrawString(this.LF("10"), "未達成", 199f, (float)num, 2);
+					g.DrawString(LF("10"), "未達成", 199f, (float)num, 2);
 				}
 				num = 204;
 				g.SetColor(form.SubForm.SC_WINDOW_SELECT);
@@ -124,11 +124,11 @@ namespace form
 					text = "閉じる";
 				}
 				int[] array = this.DrawCommand(g, text, 120, num, 2, true, 1, true);
-				surface.GameView.AddTouch(g, 2, array[0], array[1], array[2], array[3], 0, bririlin.unity.surface.TouchOption.Create(2));
+				surface.GameView.AddTouch(g, 2, array[0], array[1], array[2], array[3], 0, kairo.unity.surface.TouchOption.Create(2));
 				return;
 			}
 		}
-		internal override int[] DrawWindow(bririlin.unity.ui.Graphics g, int width, int height, string title, int sideSpace, int topSpace, int bottomSpace, int barArwSpace, int flag)
+		internal override int[] DrawWindow(kairo.unity.ui.Graphics g, int width, int height, string title, int sideSpace, int topSpace, int bottomSpace, int barArwSpace, int flag)
 		{
 			// The same array is reused on every call, so a caller holding an earlier result sees
 			// it overwritten.
@@ -147,7 +147,7 @@ namespace form
 			this.drawWindow_tmp[5] = this.drawWindow_tmp[1] - sideSpace;
 			this.drawWindow_tmp[4] = this.drawWindow_tmp[0] + topSpace;
 			this.drawWindow_tmp[6] = this.drawWindow_tmp[2] - bottomSpace;
-			if (bririlin.unity.util.BitUtil.Check(flag, 4))
+			if (kairo.unity.util.BitUtil.Check(flag, 4))
 			{
 				this.apdat_.DrawBox(g, this.drawWindow_tmp[7], this.drawWindow_tmp[4], this.drawWindow_tmp[5], this.drawWindow_tmp[6]);
 			}

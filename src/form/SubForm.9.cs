@@ -1,10 +1,10 @@
 using game_kasa;
-using bririlin.unity.form;
-using bririlin.unity.ui;
-using bririlin.unity.util;
+using kairo.unity.form;
+using kairo.unity.ui;
+using kairo.unity.util;
 using surface;
 using java.lang;
-using bririlin.common.cfg;
+using Config = cfg.MyConfig;
 using data_kasa;
 
 namespace form {

@@ -1,8 +1,7 @@
 using System;
-using bririlin.unity.animation;
-using bririlin.unity.surface;
-using bririlin.unity.ui;
-using bririlin.unity.util;
+using kairo.unity.surface;
+using kairo.unity.ui;
+using kairo.unity.util;
 using game_kasa;
 
 namespace form
@@ -15,7 +14,7 @@ namespace form
 		/// </summary>
 		private void _draw8(Graphics g)
 		{
-			bririlin.unity.ui.Font font_ = g.GetFont(null);
+			kairo.unity.ui.Font font_ = g.GetFont(null);
 			if (type_ == TYPE_SERVICE_ONOFF)
 			{
 				apdat_.DrawWindow(g, 222, 170, 0, "ｻｰﾋﾞｽ導入");

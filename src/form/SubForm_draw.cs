@@ -1,12 +1,12 @@
 using data_kasa;
 using java.lang;
 using java.util;
-using bririlin.unity.surface;
-using bririlin.unity.ui;
-using bririlin.unity.util;
+using kairo.unity.surface;
+using kairo.unity.ui;
+using kairo.unity.util;
 using main;
 using surface;
-using bririlin.unity;
+using kairo.unity;
 
 namespace form
 {

@@ -2,17 +2,15 @@ namespace form {
 	using System;
 	using java.lang;
 	using java.util;
-	using bririlin.unity.bl;
-	using bririlin.unity.ui;
-	using bririlin.unity.util;
-	using bririlin.unity.surface;
-	using bririlin.unity.form;
-	using bririlin.common.cfg;
+	using kairo.unity.ui;
+	using kairo.unity.util;
+	using kairo.unity.surface;
+	using kairo.unity.form;
+	using Config = cfg.MyConfig;
 	using game_kasa;
 	using data_kasa;
 	using main;
-	using menu;
-	using panel;
+	using kfw.panel;
 
 	public class TitleForm : MyFormBase
 	{
@@ -119,6 +117,7 @@ namespace form {
 			apdat_ = AppData.GetInstance();
 			canvas_ = Canvas.GetInstance();
 			formMan_ = FormManager.GetInstance();
+			resTitle_ = new ResourceManager(6, 3, 0);
 			selectSaveType_ = Config.SAVE_TYPE_NEW;
 			canvas_.DecideKeyState();
 			newGameName_ = LT("すこやかﾃﾞﾊﾟｰﾄ");

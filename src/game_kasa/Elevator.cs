@@ -1,4 +1,4 @@
-using game_kasa.data_kasa;
+using data_kasa;
 using java.io;
 using kairo.unity.util;
 

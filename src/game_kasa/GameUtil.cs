@@ -1,4 +1,4 @@
-using game_kasa.data_kasa;
+using data_kasa;
 
 using java.lang;
 using java.util;
@@ -64,7 +64,7 @@ namespace game_kasa
         /// Linear mapping from range c1 to range c2. Either range may run downward. With ch_limit,
         /// input outside c1 returns the matching end of c2.
         /// </summary>
-        public static int RateConvert(int x, int c1min, int c1max, int c2min, int c2max, bool ch_limit)
+        public static int RateConvert(int x, int c1min, int c1max, int c2min, int c2max, bool ch_limit = true)
         {
             if (ch_limit)
             {

@@ -1,7 +1,7 @@
 namespace game_kasa {
   using System;
   
-  using console = bririlin.unity.util.Log;
+  using console = kairo.unity.util.Log;
   public class HumanManager {
     public const int HUMAN_MAX = 300;
     public const int OFF_CUSTOMER = 4;
@@ -249,7 +249,7 @@ namespace game_kasa {
     /// <summary>
     /// 描画
     /// </summary>
-    public void Draw(bririlin.unity.ui.Graphics g) {
+    public void Draw(kairo.unity.ui.Graphics g) {
       for (int i = 0; i < HumanManager.HUMAN_MAX; ++i) {
         if (this.human_k[i].flg_exist == 1) {
           this.human_k[i].Draw_chInsert(g);
@@ -257,7 +257,7 @@ namespace game_kasa {
       }
     }
     
-    public void Draw_debug(bririlin.unity.ui.Graphics g) {
+    public void Draw_debug(kairo.unity.ui.Graphics g) {
       for (int i = 0; i < HumanManager.HUMAN_MAX; ++i) {
         if (this.human_k[i].flg_exist == 1) {
           this.human_k[i].Draw_debug(g);
@@ -269,8 +269,8 @@ namespace game_kasa {
     /// Sets bit 1 and clears bit 2 of flg_move, marking the route as a return.
     /// </summary>
     public void SetReturnRouteFlg(Human_K human_k) {
-      human_k.flg_move = bririlin.unity.util.BitUtil.On(human_k.flg_move, 1);
-      human_k.flg_move = bririlin.unity.util.BitUtil.Off(human_k.flg_move, 2);
+      human_k.flg_move = kairo.unity.util.BitUtil.On(human_k.flg_move, 1);
+      human_k.flg_move = kairo.unity.util.BitUtil.Off(human_k.flg_move, 2);
     }
     
     /// <summary>
@@ -278,9 +278,9 @@ namespace game_kasa {
     /// </summary>
     public void SetHashigoRouteFlg(Human_K human_k) {
       if ((HumanManager.hashigo_route == 1)) {
-        human_k.flg_move = bririlin.unity.util.BitUtil.On(human_k.flg_move, 1);
+        human_k.flg_move = kairo.unity.util.BitUtil.On(human_k.flg_move, 1);
       }
-      human_k.flg_move = bririlin.unity.util.BitUtil.On(human_k.flg_move, 2);
+      human_k.flg_move = kairo.unity.util.BitUtil.On(human_k.flg_move, 2);
     }
     
     /// <summary>
@@ -451,7 +451,7 @@ namespace game_kasa {
       // The visited bit is taken from the goal tenant's body origin cell. It is keyed by that
       // cell's house_number, which is the same value GetGoingTenantNew tests against in mode 1.
       data_kasa.Tenant tenant2 = Map.GetInstance().tenant[tenant.body_y[0]][tenant.body_x[0]];
-      human_k.flg_tuseHNum = bririlin.unity.util.BitUtil.On(human_k.flg_tuseHNum, 1 << tenant2.house_number);
+      human_k.flg_tuseHNum = kairo.unity.util.BitUtil.On(human_k.flg_tuseHNum, 1 << tenant2.house_number);
       return true;
     }
     
@@ -1026,7 +1026,7 @@ namespace game_kasa {
     /// <summary>
     /// Draws in sorted order, then empties the queue. Figures must be inserted again every frame.
     /// </summary>
-    public void Draw_zSortObj(bririlin.unity.ui.Graphics g) {
+    public void Draw_zSortObj(kairo.unity.ui.Graphics g) {
       for (int i = 0; i < this.draw_index; ++i) {
         int num = this.draw_data[i][0];
         this.human_k[num].Draw(g);
@@ -1128,7 +1128,7 @@ namespace game_kasa {
             int num2 = tenant.body_y[0];
             // Also skips shops already visited on the current floor, using the flg_tuseHNum bit
             // set in SetMoveRoute.
-            if ((num != l || num2 != k || ( human_k.address[1] == k && bririlin.unity.util.BitUtil.Check(human_k.flg_tuseHNum, 1 << num) )) ) {
+            if ((num != l || num2 != k || ( human_k.address[1] == k && kairo.unity.util.BitUtil.Check(human_k.flg_tuseHNum, 1 << num) )) ) {
               continue;
             }
             this.target_v.AddElement(tenant);
@@ -1421,7 +1421,7 @@ namespace game_kasa {
     /// </summary>
     public void Serialize(java.io.OutputStream os) {
       for (int i = 0; i < HumanManager.HUMAN_MAX; ++i) {
-        bririlin.unity.util.StreamUtil.WriteInt(os, this.human_k[i].flg_exist);
+        kairo.unity.util.StreamUtil.WriteInt(os, this.human_k[i].flg_exist);
         // The condition is "absent and not a clerk slot". Clerk slots 0 to 3 fall through and are
         // always serialized.
         if ((this.human_k[i].flg_exist != 1 && i >= 4) ) {
@@ -1438,7 +1438,7 @@ namespace game_kasa {
     /// </summary>
     public void Deserialize(java.io.InputStream stream) {
       for (int i = 0; i < HumanManager.HUMAN_MAX; ++i) {
-        this.human_k[i].flg_exist = bririlin.unity.util.StreamUtil.ReadInt(stream);
+        this.human_k[i].flg_exist = kairo.unity.util.StreamUtil.ReadInt(stream);
         if ((this.human_k[i].flg_exist != 1 && i >= 4) ) {
           continue;
         }

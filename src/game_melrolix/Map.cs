@@ -1,5 +1,5 @@
 using cfg;
-using data_melrolix;
+using data_kasa;
 using form;
 using main;
 using java.lang;
@@ -8,7 +8,7 @@ using java.io;
 using kairo.unity.ui;
 using kairo.unity.util;
 
-namespace game_melrolix {
+namespace game_kasa {
     
     public class Map {
         public const int STEP_X = 30;
@@ -458,10 +458,10 @@ namespace game_melrolix {
             }
             int now_weather = PlayerData.GetInstance().now_weather;
             if( PlayerData.GetInstance().flg_fever == 1){
-                now_weather = PlayerData.WEATHER_FINE_NIGHT;
+                now_weather = PlayerData.WEATHER_FEVER;
             }
             
-            if( now_weather == PlayerData.WEATHER_FINE ){
+            if( now_weather == PlayerData.WEATHER_SUN ){
                 return;
             }else if( now_weather == PlayerData.WEATHER_CLOUD ){
                 return;
@@ -491,7 +491,7 @@ namespace game_melrolix {
             }else if(  now_weather == PlayerData.WEATHER_CLOUD ){
                 speed = PlayerData.WEATHER_SPEED_CLOUD;
                 img_y = 128 + (32 * ((frame_ % speed * 2) / speed));
-            }else if(  now_weather == PlayerData.WEATHER_FINE_NIGHT ){
+            }else if(  now_weather == PlayerData.WEATHER_FEVER ){
                 speed = PlayerData.WEATHER_SPEED_CLOUD;
                 img_y = 128 + (32 * ((frame_ % speed * 2) / speed));
             }
@@ -507,12 +507,12 @@ namespace game_melrolix {
             int now_weather = PlayerData.GetInstance().now_weather;
             int next_weather = PlayerData.GetInstance().next_weather;
             if( PlayerData.GetInstance().flg_fever == 1){
-                now_weather = PlayerData.WEATHER_FINE;
+                now_weather = PlayerData.WEATHER_SUN;
             }
             Image img2 = null;
             if(apdat_.save_.ints[3] + 1 >= 3){
                 img2 = apdat_.resCom_.img[122];
-            }else if(now_weather == PlayerData.WEATHER_FINE ){
+            }else if(now_weather == PlayerData.WEATHER_SUN ){
                 img2 = apdat_.resCom_.img[26];
             }else{
                 img2 = apdat_.resCom_.img[81];
@@ -535,7 +535,7 @@ namespace game_melrolix {
                 if(alp > 255){
                     alp = 0xff;
                 }
-                if(now_weather == PlayerData.WEATHER_FINE ){
+                if(now_weather == PlayerData.WEATHER_SUN ){
                     for( int x2 = -3 ; x2 < form.TestForm.VIEW_W / imgLen + 2 ; x2 ++ ){
                         g.DrawImage(apdat_.resCom_.img[26],
                                               disp_ground[0] + imgLen * drawCnt + imgLen * x2 ,
@@ -557,7 +557,7 @@ namespace game_melrolix {
                 if(alp > 255){
                     alp = 0xff;
                 }
-                if(next_weather == PlayerData.WEATHER_FINE ){
+                if(next_weather == PlayerData.WEATHER_SUN ){
                     for( int x2 = -3 ; x2 < form.TestForm.VIEW_W / imgLen + 2 ; x2 ++ ){
                         g.DrawImage(apdat_.resCom_.img[26],
                                               disp_ground[0] + imgLen * drawCnt + imgLen * x2 ,
@@ -595,7 +595,7 @@ namespace game_melrolix {
             int now_weather = PlayerData.GetInstance().now_weather;
             int next_weather = PlayerData.GetInstance().next_weather;
             if( PlayerData.GetInstance().flg_fever == 1){
-                now_weather = PlayerData.WEATHER_FINE;
+                now_weather = PlayerData.WEATHER_SUN;
             }
             Image img2 = null;
             img2 = apdat_.resCom_.img[122];
@@ -605,14 +605,14 @@ namespace game_melrolix {
             img3 = apdat_.resCom_.img[81];
             int alp = 0xff;
             if(apdat_.save_.ints[3] + 1 == 1 || apdat_.save_.ints[3] + 1 == 2){
-                if(now_weather == PlayerData.WEATHER_FINE ){
+                if(now_weather == PlayerData.WEATHER_SUN ){
                     g.SetColor(img.GetRGBPixel(0, 0));
                 }else{
                     g.SetColor(img3.GetRGBPixel(0, 0));
                 }
                 g.FillRect(0, 0, TestForm.GetGameWidth(), drawY); 
             }else if(apdat_.save_.ints[3] + 1 == 3){
-                if(now_weather == PlayerData.WEATHER_FINE ){
+                if(now_weather == PlayerData.WEATHER_SUN ){
                     g.SetColor(img.GetRGBPixel(0, 0));
                 }else{
                     g.SetColor(img3.GetRGBPixel(0, 0));
@@ -627,7 +627,7 @@ namespace game_melrolix {
                 g.FillRect(0, 0, TestForm.GetGameWidth(), drawY);
                 g.SetRenderMode(0, 0xff, 0x00);
             }else if(apdat_.save_.ints[3] + 1 == 4){
-                if(next_weather == PlayerData.WEATHER_FINE ){
+                if(next_weather == PlayerData.WEATHER_SUN ){
                     g.SetColor(img.GetRGBPixel(0, 0));
                 }else{
                     g.SetColor(img3.GetRGBPixel(0, 0));

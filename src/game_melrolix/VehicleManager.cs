@@ -3,7 +3,7 @@ using kairo.unity.io;
 using kairo.unity.ui;
 using kairo.unity.util;
 
-using data_melrolix;
+using data_kasa;
 
 using java.lang;
 using java.util;
@@ -13,7 +13,7 @@ using form;
 
 using Image = kairo.unity.ui.Image;
 
-namespace game_melrolix{
+namespace game_kasa{
 	public class VehicleManager{
 
 	//---------------------------
@@ -454,10 +454,10 @@ namespace game_melrolix{
 						// Looks up the tenant body that owns the stop cell. Customers spawn only
 						// if that body has ch_movingGround set, so a stop at a cell without it
 						// produces no customers.
-						data_melrolix.Tenant[][] new_tenant=Map.GetInstance().tenant;
+						data_kasa.Tenant[][] new_tenant=Map.GetInstance().tenant;
 						int ch_body_x=new_tenant[train_floor[i]][train_stopAddressX[i]].body_x[0];
 						int ch_body_y=new_tenant[train_floor[i]][train_stopAddressX[i]].body_y[0];
-						data_melrolix.Tenant ch_ten=new_tenant[ch_body_y][ch_body_x];
+						data_kasa.Tenant ch_ten=new_tenant[ch_body_y][ch_body_x];
 						if(ch_ten.ch_movingGround){
 							HumanManager.GetInstance().AppearCustomer_fromTrain(train_customerNum, 
 								train_stopAddressX[i], train_floor[i]);
@@ -535,12 +535,12 @@ namespace game_melrolix{
 						bus_v[i].Set(0,0,0);
 						bus_mode[i]=VEHICLE_MODE_STOP;
 
-						data_melrolix.Tenant[][] new_tenant=Map.GetInstance().tenant;
+						data_kasa.Tenant[][] new_tenant=Map.GetInstance().tenant;
 						// Unlike the train, the bus checks the tenant at stopAddressX+1, the cell
 						// it actually stops in.
 						int ch_body_x=new_tenant[bus_floor[i]][bus_stopAddressX[i]+1].body_x[0];
 						int ch_body_y=new_tenant[bus_floor[i]][bus_stopAddressX[i]+1].body_y[0];
-						data_melrolix.Tenant ch_ten=new_tenant[ch_body_y][ch_body_x];
+						data_kasa.Tenant ch_ten=new_tenant[ch_body_y][ch_body_x];
 						if(ch_ten.ch_movingGround){
 							HumanManager.GetInstance().AppearCustomer_fromBus(bus_customerNum, 
 								bus_stopAddressX[i], bus_floor[i]);
@@ -655,12 +655,12 @@ namespace game_melrolix{
 							heli_mode[i]=VEHICLE_MODE_STOP;
 
 							
-							data_melrolix.Tenant[][] new_tenant=Map.GetInstance().tenant;
+							data_kasa.Tenant[][] new_tenant=Map.GetInstance().tenant;
 							// Customers spawn at the owning body's address (ch_body_x, ch_body_y),
 							// not at the goal address.
 							int ch_body_x=new_tenant[heli_goalAddress[i][1]][heli_goalAddress[i][0]].body_x[0];
 							int ch_body_y=new_tenant[heli_goalAddress[i][1]][heli_goalAddress[i][0]].body_y[0];
-							data_melrolix.Tenant ch_ten=new_tenant[ch_body_y][ch_body_x];
+							data_kasa.Tenant ch_ten=new_tenant[ch_body_y][ch_body_x];
 
 	
 							if(ch_ten.ch_movingGround){
@@ -862,7 +862,7 @@ namespace game_melrolix{
 
 				// The shadow is drawn only while the goal floor's tenant exists at the
 				// helicopter's current column.
-				data_melrolix.Tenant ch_ten=Map.GetInstance().tenant[heli_goalAddress[i][1]][heli_address[i][0]];
+				data_kasa.Tenant ch_ten=Map.GetInstance().tenant[heli_goalAddress[i][1]][heli_address[i][0]];
 				if(ch_ten.flg_exist==false) continue;
 
 				Vector3D ch_pos=Map.GetInstance().GetGlobalPosFromAdress(heli_goalAddress[i][0], heli_goalAddress[i][1], draw_heliShadow_tmp3);

@@ -1,0 +1,24 @@
+// Stand-in for java.io.ByteArrayOutputStream: collects the bytes written in memory.
+namespace java.io
+{
+    public class ByteArrayOutputStream : OutputStream
+    {
+        private readonly System.IO.MemoryStream buf_ = new System.IO.MemoryStream();
+
+        public override void Write(int b)
+        {
+            buf_.WriteByte((byte)b);
+        }
+
+        public override void Write(byte[] b, int off, int len)
+        {
+            buf_.Write(b, off, len);
+        }
+
+        /// <summary>A copy of the bytes written so far.</summary>
+        public byte[] ToByteArray()
+        {
+            return buf_.ToArray();
+        }
+    }
+}
