@@ -75,6 +75,8 @@ namespace form
 			base.Init();
 			p_data_ = PlayerData.GetInstance();
 			map_ = Map.GetInstance();
+			// The kind weights come from the master table; nothing else sets them up.
+			p_data_.SetTenantKindRate();
 			canvas_.DecideKeyState();
 			topHelps_.Clear();
 			topHelpTimes_.Clear();
@@ -611,7 +613,7 @@ namespace form
 			}
 			else
 			{
-				SubForm f = new SubForm(SubForm.TYPE_TENANT_INFO);
+				SubForm f = new SubForm(SubForm.TYPE_TENANT_INFO_2);
 				f.SetTenant(t);
 				Push(f);
 			}
