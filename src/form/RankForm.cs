@@ -31,7 +31,7 @@ namespace form
 		{
 			base.Draw(g);
 			int y = (view_.GetGameHeight() - 120) / 2;
-			apdat_.DrawWindow(g, 200, 120, y, LT("ハイスコア"));
+			apdat_.DrawWindow(g, 200, 120, (view_.GetGameHeight() - 240) / 2, LT("ハイスコア"));
 			g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 			long score = apdat_.sysSave_.lngs[0];
 			if (score <= 0)

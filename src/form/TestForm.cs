@@ -132,6 +132,10 @@ namespace form
 					{
 						return Push(new SubForm(SubForm.TYPE_MAIN_MENU));
 					}
+					if (cfg.MyConfig.DEBUG_CMD && canvas_.CheckKeyPulse(Canvas.KEY_SELECT_L1))
+					{
+						return Push(new DebugTestForm());
+					}
 					if (fire)
 					{
 						SelectTenant();

@@ -231,6 +231,7 @@ namespace form {
 				if(canvas_.CheckKeyPulse(Canvas.FIRE))
 				{
 					titleFrame_ = title_anime[title_anime.Length - 1];
+					return true;
 				}
 				if(apdat_.IsPushSoftLabel(AppData.SL_APLIEND_GAME))
 				{
@@ -389,6 +390,10 @@ namespace form {
 					{
 						return formMan_.ChangeCurrentForm(apdat_.frmBoot_);
 					}
+				}
+				if(canvas_.CheckKeyPulse(Canvas.KEY_SELECT_R1)) {
+					LineupForm.Load();
+					return Push(new LineupForm());
 				}
 			}
 			return true;

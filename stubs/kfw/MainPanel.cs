@@ -22,11 +22,6 @@ namespace kfw.panel
             open_ = this;
         }
 
-        public static bool IsOpen
-        {
-            get { return open_ != null; }
-        }
-
         /// <summary>Closes the open panel and hands the text to its callback; nothing when none is open.</summary>
         public static void Answer(string text)
         {

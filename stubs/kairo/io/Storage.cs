@@ -1,5 +1,5 @@
 // Stand-in for the framework's Storage (kairo.unity.io): the inner storage is the folder res/
-// bundled next to the program; every other storage, and everything written, is the save folder.
+// bundled next to the program; every other storage is the save folder.
 using System;
 using System.IO;
 
@@ -17,13 +17,6 @@ namespace kairo.unity.io
         {
             string dir = storage == INNER ? Path.Combine(AppContext.BaseDirectory, "res") : Host.SaveDir;
             return File.ReadAllBytes(Path.Combine(dir, name));
-        }
-
-        /// <summary>Writes the file into the save folder and prints "save: NAME".</summary>
-        public static void Write(string name, byte[] data)
-        {
-            File.WriteAllBytes(Path.Combine(Host.SaveDir, name), data);
-            Host.Print("save: " + name);
         }
     }
 }
