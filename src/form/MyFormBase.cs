@@ -131,10 +131,10 @@ namespace form
 			return true;
 		}
 
-		/// <summary>A touch value: the touch type in the upper 16 bits, the value in the lower.</summary>
+		/// <summary>A touch value: the touch type in the upper 16 bits, the value (signed: -1 fits) in the lower.</summary>
 		public static int Tv(int type, int value)
 		{
-			return type | value;
+			return type | (value & 0xFFFF);
 		}
 
 		internal virtual int[] DrawWindow(Graphics g, int width, int height, string title, int sideSpace, int topSpace, int bottomSpace, int barArwSpace, int flag)

@@ -251,7 +251,6 @@ namespace form {
 							string str = StringUtil.Replace(LT("<0>を購入しました!"),java.lang.JString.ValueOf(sp_floor.name_));
 							this.Push(MakeDialog(str));
 
-							// These pushes stack, so the later pushes appear first on screen.
 							this.Push(MakeTalkForm(92, sp_floor.name_));
 							//フロアを開放
 							SubForm new_sub = new SubForm(TYPE_SPFLOOR_DICTIONARY_TBUY, sp_floor.id_);

@@ -324,6 +324,9 @@ namespace main
 
             PlayerData p_data = PlayerData.GetInstance();
             p_data.NewGame();
+            // DepartRankUp arms the rank-up reminder (flg_nextRankWatch) for the next rank; the
+            // first rank is armed here, or the store could never apply for a rank-up.
+            p_data.nextRank_cnt = PlayerData.NEXTRANKING_TIME;
             p_data.CreateEquipBuildV();
             for (int i = 0; i < customer.Length; i++)
                 customer[i].NewGame();
@@ -583,8 +586,9 @@ namespace main
                     kept.Insert(0, fm.GetTopForm());
                 fm.Pop();
             }
-            foreach (FormBase form in kept)
-                fm.Push(form);
+            // Opened again, the last first: the first one opened shows on top.
+            for (int i = kept.Count - 1; i >= 0; i--)
+                fm.Push(kept[i]);
             return true;
         }
 
@@ -620,14 +624,14 @@ namespace main
 
         /// <summary>
         /// Runs the script of event id (EventData.execsScript_, one command a line: the SCR_ id,
-        /// then its values). Its windows are pushed by owner so that the first one is on top.
+        /// then its values). Its windows are opened by owner in the script's order.
         /// </summary>
         public void ExecEvent(int id, string arg, MyFormBase owner)
         {
             List<FormBase> forms = new List<FormBase>();
             RunScript(id, 0, arg, forms);
-            for (int i = forms.Count - 1; i >= 0; i--)
-                owner.Push(forms[i]);
+            foreach (FormBase form in forms)
+                owner.Push(form);
         }
 
         /// <summary>
@@ -645,8 +649,8 @@ namespace main
                 delayEvents_.RemoveElementAt(i);
                 List<FormBase> forms = new List<FormBase>();
                 RunScript(ev.delayId_, ev.line_, ev.arg_, forms);
-                for (int j = forms.Count - 1; j >= 0; j--)
-                    frmTest_.Push(forms[j]);
+                foreach (FormBase form in forms)
+                    frmTest_.Push(form);
             }
         }
 

@@ -173,7 +173,7 @@ namespace surface
 		private static void Apply(MyFormBase form, int value, bool decide)
 		{
 			int type = value & ~0xFFFF;
-			int index = value & 0xFFFF;
+			int index = (short)value;
 			if (type == TYPE_KEY)
 				Canvas.GetInstance().Press(1 << index);
 			else if (type == 0 || (decide && form.GetTouchValue(type, index) == index))

@@ -1,5 +1,6 @@
 // Stand-in for the framework's FormManagerBase (kairo.unity.form): the form stack. The top form
-// is updated each frame, then every form is drawn from the bottom up.
+// is updated each frame, then every form is drawn from the bottom up. Forms opened during a frame
+// go on the stack at its end, the first one opened on top, so that they show in that order.
 using System.Collections.Generic;
 using kairo.unity.ui;
 
@@ -8,6 +9,7 @@ namespace kairo.unity.form
     public class FormManagerBase
     {
         private readonly List<FormBase> forms_ = new List<FormBase>();
+        private readonly List<FormBase> opened_ = new List<FormBase>();
         private Graphics graphics_ = new Graphics();
 
         public FormManagerBase()
@@ -37,8 +39,26 @@ namespace kairo.unity.form
 
         public bool Push(FormBase form)
         {
+            opened_.Add(form);
+            return true;
+        }
+
+        private void Place(FormBase form)
+        {
             forms_.Add(form);
-            return form.Init();
+            form.Init();
+        }
+
+        /// <summary>The forms opened since the last call, the first one opened on top.</summary>
+        private void PlaceOpened()
+        {
+            while (opened_.Count > 0)
+            {
+                FormBase[] opened = opened_.ToArray();
+                opened_.Clear();
+                for (int i = opened.Length - 1; i >= 0; i--)
+                    Place(opened[i]);
+            }
         }
 
         public bool Pop()
@@ -75,11 +95,13 @@ namespace kairo.unity.form
                 forms_.RemoveAt(forms_.Count - 1);
                 top.Finish();
             }
-            return Push(form);
+            Place(form);
+            return true;
         }
 
         public bool RemoveAllForms()
         {
+            opened_.Clear();
             while (forms_.Count > 0)
             {
                 FormBase top = GetTopForm();
@@ -99,11 +121,13 @@ namespace kairo.unity.form
         public void Frame(Graphics g)
         {
             graphics_ = g;
+            PlaceOpened();
+            if (forms_.Count == 0)
+                return;
             PreUpdate();
-            FormBase top = GetTopForm();
-            if (top != null)
-                top.Update();
+            GetTopForm().Update();
             Updated();
+            PlaceOpened();
             if (forms_.Count == 0)
                 return;
             g.Reset();
