@@ -68,9 +68,10 @@ namespace form
 			return base.Finish();
 		}
 
+		/// <summary>On top, and no form opened this frame to go over it at the frame's end.</summary>
 		public bool Active()
 		{
-			return FormManager.GetInstance().GetTopForm() == this;
+			return FormManager.GetInstance().GetTopForm() == this && !FormManager.GetInstance().IsOpening();
 		}
 
 		public bool Push(FormBase form)

@@ -375,7 +375,7 @@ namespace form {
 					apdat_.DrawSeb(g,120,y_pos,apdat_.resCom2_.seb[42],apdat_.resCom2_.img[80],7);
 				}
 			} else {
-				_draw7(g);
+				_draw6(g);
 			}
 		}
 	}

@@ -231,6 +231,20 @@ namespace form
 					p_data_.Update_priMiddleWindow();
 				}
 			}
+			// The year's last step: its result (the shop that sold most, the national rank and its
+			// prize) opens now, so that the window reads this year's sales before the next step
+			// clears them.
+			if (ints[SaveData.INT__MONTH] == 11 && ints[SaveData.INT__WEEK] == 3 && ints[INT__TIME] + add >= WEEK_TIME
+				&& (SubForm.tenant_data = p_data_.GetTopTenantOfYear()) != null)
+			{
+				int sales = 0;
+				foreach (int monthSales in SubForm.tenant_data.report_month_plus[0])
+				{
+					sales += monthSales;
+				}
+				Push(SubForm.MakeTalkForm(91, YEN("万円", sales) + "\t" + SubForm.tenant_data.parent.chip_tenant.name_));
+				Push(new SubForm(SubForm.TYPE_SALE_RESULT));
+			}
 			Rival.GetInstance().Update(add);
 			for (int i = 0; i < apdat_.apart_area.Length; i++)
 			{

@@ -13,13 +13,9 @@ namespace main
         private const int DRAW_ANCHOR_HCENTER = 2;
         private const int DRAW_ANCHOR_RIGHT = 4;
 
-        // Window: dark outline, cream body, blue title bar with light title text.
-        private static readonly int DRAW_COL_WND_FRAME = Graphics.GetColorOfRGB(54, 65, 81);
+        // Window: the windows' dark outline (form.SubForm.SC_WINDOW_BLACK), cream body, blue title bar.
         private static readonly int DRAW_COL_WND_BODY = Graphics.GetColorOfRGB(250, 242, 222);
         private static readonly int DRAW_COL_WND_TITLEBAR = Graphics.GetColorOfRGB(70, 130, 200);
-        private static readonly int DRAW_COL_WND_TITLE = Graphics.GetColorOfRGB(245, 245, 245);
-        private static readonly int DRAW_COL_TEXT = Graphics.GetColorOfRGB(54, 65, 81);
-        private static readonly int DRAW_COL_SELECT = Graphics.GetColorOfRGB(248, 193, 108);
         // Box inside a window: brown outline, light fill.
         private static readonly int DRAW_COL_BOX_FRAME = Graphics.GetColorOfRGB(169, 119, 86);
         private static readonly int DRAW_COL_BOX_FILL = Graphics.GetColorOfRGB(254, 249, 235);
@@ -55,7 +51,7 @@ namespace main
         {
             int left = DRAW_WND_CENTER - width / 2;
             int top = DRAW_WND_CENTER - height / 2 + offsetY;
-            g.SetColor(DRAW_COL_WND_FRAME);
+            g.SetColor(form.SubForm.SC_WINDOW_BLACK);
             g.DrawRect(left, top, width, height);
             g.SetColor(DRAW_COL_WND_BODY);
             g.FillRect(left + 1, top + 1, width - 1, height - 1);
@@ -63,10 +59,10 @@ namespace main
             g.FillRect(left + 1, top + 1, width - 1, DRAW_WND_TITLE_H - 1);
             if (title != null)
             {
-                g.SetColor(DRAW_COL_WND_TITLE);
+                g.SetColor(form.SubForm.SC_WINDOW_TITLE);
                 g.DrawString(title, DRAW_WND_CENTER, top + 2, DRAW_ANCHOR_HCENTER);
             }
-            g.SetColor(DRAW_COL_TEXT);
+            g.SetColor(form.SubForm.SC_WINDOW_BLACK);
         }
 
         /// <summary>A framed box from corner (x1, y1) to corner (x2, y2).</summary>
@@ -76,7 +72,7 @@ namespace main
             g.DrawRect(x1, y1, x2 - x1, y2 - y1);
             g.SetColor(DRAW_COL_BOX_FILL);
             g.FillRect(x1 + 1, y1 + 1, x2 - x1 - 1, y2 - y1 - 1);
-            g.SetColor(DRAW_COL_TEXT);
+            g.SetColor(form.SubForm.SC_WINDOW_BLACK);
         }
 
         /// <summary>A lighter inner box from (x1, y1) to (x2, y2); kind picks the colours.</summary>
@@ -87,7 +83,7 @@ namespace main
             g.DrawRect(x1, y1, x2 - x1, y2 - y1);
             g.SetColor(col[1]);
             g.FillRect(x1 + 1, y1 + 1, x2 - x1 - 1, y2 - y1 - 1);
-            g.SetColor(DRAW_COL_TEXT);
+            g.SetColor(form.SubForm.SC_WINDOW_BLACK);
         }
 
         /// <summary>
@@ -301,7 +297,7 @@ namespace main
             int[] rect = new int[] { left - pad, y - 3, textW + pad * 2, DRAW_CMD_H };
             if (active)
             {
-                g.SetColor(DRAW_COL_SELECT);
+                g.SetColor(form.SubForm.SC_WINDOW_SELECT);
                 g.FillRect(rect[0], rect[1], rect[2], rect[3]);
                 if (cursor && IsTopForm(owner))
                 {
@@ -310,7 +306,7 @@ namespace main
                     resCom2_.seb[0].Draw(g, rect[0] + rect[2] + 6 + sway, y + 5, resCom2_.img, -1);
                 }
             }
-            g.SetColor(DRAW_COL_TEXT);
+            g.SetColor(form.SubForm.SC_WINDOW_BLACK);
             g.DrawString(str, x, y, anchor & 7);
             return rect;
         }

@@ -1,5 +1,10 @@
 using System;
 using System.Linq;
+using data_kasa;
+using form;
+using kairo.unity;
+using kairo.unity.ui;
+using main;
 using Xunit;
 
 namespace Game.Tests
@@ -91,6 +96,104 @@ namespace Game.Tests
 				"ラッピングを導入したいです", "導入する", "見送る",
 				// A new store's 10 hearts do not pay the 30 that the service costs.
 				"ﾊｰﾄが足りません");
+		}
+
+		/// <summary>The texts drawn after the first drawn text equal to title, count of them.</summary>
+		private static string[] After(string output, string title, int count)
+		{
+			string[] drawn = Texts(output);
+			int at = Array.IndexOf(drawn, title);
+			Assert.True(at >= 0, "not drawn: " + title);
+			return drawn.Skip(at + 1).Take(count).ToArray();
+		}
+
+		/// <summary>One frame of the form stack with the key (0 for none) pressed, as the host runs one; its texts.</summary>
+		private static string[] Frame(int key)
+		{
+			Canvas canvas = Canvas.GetInstance();
+			if (key != 0)
+			{
+				canvas.Press(key);
+			}
+			Graphics g = new Graphics();
+			FormManager.GetInstance().Frame(g);
+			canvas.Release();
+			return g.Texts.Select(line => line.Substring(line.IndexOf(' ') + 1)).ToArray();
+		}
+
+		[Fact]
+		public void TheIncomeAndFacilityListsShowTheLedgersAndTheShops()
+		{
+			const string INFO = "LSK\nwait 5\nDOWN\nDOWN\nFIRE\nwait 5\n";
+			string output = GameRun.Run(GameRun.NEW_GAME
+				// A flower shop built on 1F for 180万, as AShopIsBuiltForItsPriceAndDestructed builds it.
+				+ "LSK\nwait 5\nFIRE\nwait 12\nFIRE\nwait 12\nFIRE\nwait 12\n"
+				+ "RIGHT\nwait 5\nFIRE\nwait 5\nRIGHT\nRIGHT\nFIRE\nwait 12\nRSK\nwait 3\n"
+				+ INFO + "DOWN\nDOWN\nDOWN\nFIRE\nwait 8\nscreen\nRIGHT\nwait 3\nscreen\nRSK\nwait 3\n"
+				+ INFO + "DOWN\nFIRE\nwait 8\nscreen\nLEFT\nLEFT\nLEFT\nwait 3\nscreen\n");
+			// This year's ledgers: the build is an expense of the build ledger and counts in the
+			// year's profit; last year's are empty.
+			Assert.Equal(new[] { "今年", "収入", "支出", "建築", "0万", "180万", "店舗", "0万", "0万", "店員", "0万", "0万",
+				"投資", "0万", "0万", "その他", "0万", "0万", "年間利益", "-180万" }, After(output, "収支一覧 1/2", 20));
+			Assert.Equal(new[] { "去年", "収入", "支出", "建築", "0万", "0万", "店舗", "0万", "0万", "店員", "0万", "0万",
+				"投資", "0万", "0万", "その他", "0万", "0万", "年間利益", "0万" }, After(output, "収支一覧 2/2", 20));
+			// The shops by floor with their level, the new one among them, and the stairs that
+			// the store starts with; left pages back from the first column to the upkeep.
+			Assert.Equal(new[] { "ﾌﾛｱ", "店名", "Lv", "1F", "ベーカリー", "1", "1F", "花屋", "1", "1F", "花屋", "1", "2F", "雑貨屋", "1",
+				"2F", "ハンバーガー店", "1", "階段", "2", "エスカレーター", "0", "エレベーター", "0" }, After(output, "施設一覧 1/7", 24));
+			Assert.Equal(new[] { "ﾌﾛｱ", "店名", "維持費", "1F", "ベーカリー", "8万", "1F", "花屋", "8万", "1F", "花屋", "8万",
+				"2F", "雑貨屋", "8万", "2F", "ハンバーガー店", "8万" }, After(output, "施設一覧 5/7", 18));
+		}
+
+		[Fact]
+		public void AShopLevelsUpAndItsBonusPointsAreHandedOut()
+		{
+			Host.SaveDir = GameRun.NewSaveDir();
+			AppData apdat = AppData.GetInstance();
+			apdat.NewGame(0, "すこやか");
+			FormManager forms = FormManager.GetInstance();
+			forms.RemoveAllForms();
+			forms.ChangeCurrentForm(apdat.frmTest_);
+			try
+			{
+				// The bakery (two cells left of the cursor's entrance) has had the customers of
+				// its first level: FIRE on it levels it up.
+				TenantData bakery = Enumerable.Range(0, PlayerData.GetInstance().tenantData_v.Size())
+					.Select(i => (TenantData)PlayerData.GetInstance().tenantData_v.ElementAt(i))
+					.Single(t => t.parent.chip_tenant.name_ == "ベーカリー");
+				bakery.tenant_numCustomer = bakery.parent.chip_tenant.GetNumNextLvUp(0);
+				Frame(Canvas.LEFT);
+				Frame(Canvas.LEFT);
+				Frame(Canvas.FIRE);
+				// The stats rise from those of level 1 to those of level 2, and the level gives 10
+				// bonus points. (A window shows from the frame after it opens.)
+				Assert.Equal(new[] { "ﾚﾍﾞﾙｱｯﾌﾟ", "1F", "ベーカリー", "2", "1号店", "Lv2になりました!", "品質", "30", "評判", "25",
+					"価格", "3", "維持費", "8", "在庫", "15" }, Frame(0).SkipWhile(t => t != "ﾚﾍﾞﾙｱｯﾌﾟ").ToArray());
+				for (int i = 0; i < 80; i++)
+				{
+					Frame(0);
+				}
+				Assert.Equal(new[] { "ﾚﾍﾞﾙｱｯﾌﾟ", "1F", "ベーカリー", "2", "1号店", "Lv2になりました!", "品質", "37", "7", "評判", "32", "7",
+					"価格", "3", "維持費", "9", "1", "在庫", "18", "3", "ﾎﾞｰﾅｽﾎﾟｲﾝﾄ", "+10" }, Frame(0).SkipWhile(t => t != "ﾚﾍﾞﾙｱｯﾌﾟ").ToArray());
+				// Then the points: right gives one to quality.
+				Frame(Canvas.FIRE);
+				Frame(0);
+				Assert.Equal(new[] { "ﾎﾞｰﾅｽﾎﾟｲﾝﾄ", "1F", "ベーカリー", "2", "1号店", "残りﾎﾞｰﾅｽﾎﾟｲﾝﾄ", "9", "品質", "37", "1", "38",
+					"在庫", "18", "18", "決定" }, Frame(Canvas.RIGHT).SkipWhile(t => t != "ﾎﾞｰﾅｽﾎﾟｲﾝﾄ").ToArray());
+				// Confirming with points left asks first; yes, and the shop keeps the point.
+				Frame(Canvas.FIRE);
+				Frame(Canvas.FIRE);
+				Assert.Contains("ﾎﾞｰﾅｽﾎﾟｲﾝﾄがまだありますが", Frame(0));
+				Frame(Canvas.FIRE);
+				Frame(0);
+				Assert.Same(apdat.frmTest_, forms.GetTopForm());
+				Assert.Equal(38, bakery.GetQuality());
+				Assert.Equal(9, bakery.tenant_bonusParam[TenantData.BONUSP_BONUS]);
+			}
+			finally
+			{
+				forms.RemoveAllForms();
+			}
 		}
 	}
 }

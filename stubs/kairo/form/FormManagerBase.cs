@@ -43,6 +43,12 @@ namespace kairo.unity.form
             return true;
         }
 
+        /// <summary>Whether forms opened during this frame wait to go on the stack at its end.</summary>
+        public bool IsOpening()
+        {
+            return opened_.Count > 0;
+        }
+
         private void Place(FormBase form)
         {
             forms_.Add(form);
