@@ -1455,7 +1455,7 @@ namespace game_kasa {
                 }
                 //まずは右端を探す
                 while(true){
-                    if(end_x + 1 > 30) break;
+                    if(end_x + 1 >= 30) break;
                     if(!tenant[address_y][end_x + 1].flg_exist) break;
                     end_x ++;
                 }
