@@ -44,11 +44,6 @@ namespace form
 			return base.Init();
 		}
 
-		public override bool Update()
-		{
-			return base.Update();
-		}
-
 		/// <summary>The bottom form starts a frame's drawing, so the last frame's touch areas go.</summary>
 		public override void Draw(Graphics g)
 		{
@@ -61,11 +56,6 @@ namespace form
 		{
 			Canvas.GetInstance().SetSoftLabel(leftLabel_, rightLabel_, null, null);
 			return base.Resume();
-		}
-
-		public override bool Finish()
-		{
-			return base.Finish();
 		}
 
 		/// <summary>On top, and no form opened this frame to go over it at the frame's end.</summary>

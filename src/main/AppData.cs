@@ -569,7 +569,7 @@ namespace main
             int lowest = -1;
             for (int i = 0; i < fm.GetFormCount(); i++)
             {
-                SubForm sub = fm.GetFormAt(i) as SubForm;
+                SubForm sub = fm.GetForm(i) as SubForm;
                 if (sub != null && sub.IsMenu())
                 {
                     lowest = i;
@@ -628,10 +628,7 @@ namespace main
         /// </summary>
         public void ExecEvent(int id, string arg, MyFormBase owner)
         {
-            List<FormBase> forms = new List<FormBase>();
-            RunScript(id, 0, arg, forms);
-            foreach (FormBase form in forms)
-                owner.Push(form);
+            RunScript(id, 0, arg, owner);
         }
 
         /// <summary>
@@ -647,14 +644,11 @@ namespace main
                 if (ev.wait_ > 0)
                     continue;
                 delayEvents_.RemoveElementAt(i);
-                List<FormBase> forms = new List<FormBase>();
-                RunScript(ev.delayId_, ev.line_, ev.arg_, forms);
-                foreach (FormBase form in forms)
-                    frmTest_.Push(form);
+                RunScript(ev.delayId_, ev.line_, ev.arg_, frmTest_);
             }
         }
 
-        private void RunScript(int id, int line, string arg, List<FormBase> forms)
+        private void RunScript(int id, int line, string arg, MyFormBase owner)
         {
             int index = EventData.Search(eventData_, id);
             if (index == -1)
@@ -674,17 +668,17 @@ namespace main
                             SubMoney(-value);
                         break;
                     case EventData.SCR_EVENT:
-                        RunScript(value, 0, arg, forms);
+                        RunScript(value, 0, arg, owner);
                         break;
                     case EventData.SCR_TALK:
-                        forms.Add(SubForm.MakeTalkForm(value, arg));
+                        owner.Push(SubForm.MakeTalkForm(value, arg));
                         break;
                     case EventData.SCR_NEWS:
-                        forms.Add(SubForm.MakeNews(value, arg));
+                        owner.Push(SubForm.MakeNews(value, arg));
                         break;
                     case EventData.SCR_EVTMSG:
                         // The talk's pages are the event window's "picture&text" pages.
-                        forms.Add(SubForm.MakeEvent(talks_[value].Split('\t', 3)[2], arg));
+                        owner.Push(SubForm.MakeEvent(talks_[value].Split('\t', 3)[2], arg));
                         break;
                     case EventData.SCR_DELAY:
                     case EventData.SCR_WAIT:

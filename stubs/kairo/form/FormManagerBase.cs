@@ -21,12 +21,7 @@ namespace kairo.unity.form
             return forms_.Count;
         }
 
-        /// <summary>Index 0 is the bottom form.</summary>
-        public FormBase GetFormAt(int index)
-        {
-            return forms_[index];
-        }
-
+        /// <summary>Index 0 is the bottom form; null past the top.</summary>
         public FormBase GetForm(int index)
         {
             return index < forms_.Count ? forms_[index] : null;
