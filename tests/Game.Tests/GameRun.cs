@@ -1,5 +1,10 @@
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using form;
+using kairo.unity;
+using kairo.unity.ui;
+using main;
 
 namespace Game.Tests
 {
@@ -33,6 +38,29 @@ namespace Game.Tests
 				process.WaitForExit();
 				return output;
 			}
+		}
+	
+		/// <summary>A new store named すこやか in this process, its saves kept in a folder of its own.</summary>
+		public static AppData NewStore()
+		{
+			Host.SaveDir = NewSaveDir();
+			AppData apdat = AppData.GetInstance();
+			apdat.NewGame(0, "すこやか");
+			return apdat;
+		}
+
+		/// <summary>One frame of the form stack with the key (0 for none) held, as the host runs one; its texts.</summary>
+		public static string[] Frame(int key)
+		{
+			Canvas canvas = Canvas.GetInstance();
+			if (key != 0)
+			{
+				canvas.Press(key);
+			}
+			Graphics g = new Graphics();
+			FormManager.GetInstance().Frame(g);
+			canvas.Release();
+			return g.Texts.Select(line => line.Substring(line.IndexOf(' ') + 1)).ToArray();
 		}
 	}
 }

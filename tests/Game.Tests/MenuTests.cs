@@ -107,20 +107,6 @@ namespace Game.Tests
 			return drawn.Skip(at + 1).Take(count).ToArray();
 		}
 
-		/// <summary>One frame of the form stack with the key (0 for none) pressed, as the host runs one; its texts.</summary>
-		private static string[] Frame(int key)
-		{
-			Canvas canvas = Canvas.GetInstance();
-			if (key != 0)
-			{
-				canvas.Press(key);
-			}
-			Graphics g = new Graphics();
-			FormManager.GetInstance().Frame(g);
-			canvas.Release();
-			return g.Texts.Select(line => line.Substring(line.IndexOf(' ') + 1)).ToArray();
-		}
-
 		[Fact]
 		public void TheIncomeAndFacilityListsShowTheLedgersAndTheShops()
 		{
@@ -148,9 +134,7 @@ namespace Game.Tests
 		[Fact]
 		public void AShopLevelsUpAndItsBonusPointsAreHandedOut()
 		{
-			Host.SaveDir = GameRun.NewSaveDir();
-			AppData apdat = AppData.GetInstance();
-			apdat.NewGame(0, "すこやか");
+			AppData apdat = GameRun.NewStore();
 			FormManager forms = FormManager.GetInstance();
 			forms.RemoveAllForms();
 			forms.ChangeCurrentForm(apdat.frmTest_);
@@ -162,30 +146,30 @@ namespace Game.Tests
 					.Select(i => (TenantData)PlayerData.GetInstance().tenantData_v.ElementAt(i))
 					.Single(t => t.parent.chip_tenant.name_ == "ベーカリー");
 				bakery.tenant_numCustomer = bakery.parent.chip_tenant.GetNumNextLvUp(0);
-				Frame(Canvas.LEFT);
-				Frame(Canvas.LEFT);
-				Frame(Canvas.FIRE);
+				GameRun.Frame(Canvas.LEFT);
+				GameRun.Frame(Canvas.LEFT);
+				GameRun.Frame(Canvas.FIRE);
 				// The stats rise from those of level 1 to those of level 2, and the level gives 10
 				// bonus points. (A window shows from the frame after it opens.)
 				Assert.Equal(new[] { "ﾚﾍﾞﾙｱｯﾌﾟ", "1F", "ベーカリー", "2", "1号店", "Lv2になりました!", "品質", "30", "評判", "25",
-					"価格", "3", "維持費", "8", "在庫", "15" }, Frame(0).SkipWhile(t => t != "ﾚﾍﾞﾙｱｯﾌﾟ").ToArray());
+					"価格", "3", "維持費", "8", "在庫", "15" }, GameRun.Frame(0).SkipWhile(t => t != "ﾚﾍﾞﾙｱｯﾌﾟ").ToArray());
 				for (int i = 0; i < 80; i++)
 				{
-					Frame(0);
+					GameRun.Frame(0);
 				}
 				Assert.Equal(new[] { "ﾚﾍﾞﾙｱｯﾌﾟ", "1F", "ベーカリー", "2", "1号店", "Lv2になりました!", "品質", "37", "7", "評判", "32", "7",
-					"価格", "3", "維持費", "9", "1", "在庫", "18", "3", "ﾎﾞｰﾅｽﾎﾟｲﾝﾄ", "+10" }, Frame(0).SkipWhile(t => t != "ﾚﾍﾞﾙｱｯﾌﾟ").ToArray());
+					"価格", "3", "維持費", "9", "1", "在庫", "18", "3", "ﾎﾞｰﾅｽﾎﾟｲﾝﾄ", "+10" }, GameRun.Frame(0).SkipWhile(t => t != "ﾚﾍﾞﾙｱｯﾌﾟ").ToArray());
 				// Then the points: right gives one to quality.
-				Frame(Canvas.FIRE);
-				Frame(0);
+				GameRun.Frame(Canvas.FIRE);
+				GameRun.Frame(0);
 				Assert.Equal(new[] { "ﾎﾞｰﾅｽﾎﾟｲﾝﾄ", "1F", "ベーカリー", "2", "1号店", "残りﾎﾞｰﾅｽﾎﾟｲﾝﾄ", "9", "品質", "37", "1", "38",
-					"在庫", "18", "18", "決定" }, Frame(Canvas.RIGHT).SkipWhile(t => t != "ﾎﾞｰﾅｽﾎﾟｲﾝﾄ").ToArray());
+					"在庫", "18", "18", "決定" }, GameRun.Frame(Canvas.RIGHT).SkipWhile(t => t != "ﾎﾞｰﾅｽﾎﾟｲﾝﾄ").ToArray());
 				// Confirming with points left asks first; yes, and the shop keeps the point.
-				Frame(Canvas.FIRE);
-				Frame(Canvas.FIRE);
-				Assert.Contains("ﾎﾞｰﾅｽﾎﾟｲﾝﾄがまだありますが", Frame(0));
-				Frame(Canvas.FIRE);
-				Frame(0);
+				GameRun.Frame(Canvas.FIRE);
+				GameRun.Frame(Canvas.FIRE);
+				Assert.Contains("ﾎﾞｰﾅｽﾎﾟｲﾝﾄがまだありますが", GameRun.Frame(0));
+				GameRun.Frame(Canvas.FIRE);
+				GameRun.Frame(0);
 				Assert.Same(apdat.frmTest_, forms.GetTopForm());
 				Assert.Equal(38, bakery.GetQuality());
 				Assert.Equal(9, bakery.tenant_bonusParam[TenantData.BONUSP_BONUS]);

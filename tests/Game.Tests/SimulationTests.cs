@@ -37,27 +37,6 @@ namespace Game.Tests
 			return long.Parse(line.Substring("212,2 ".Length).Replace(",", ""));
 		}
 
-		/// <summary>A new store in this process, its saves kept in a folder of its own.</summary>
-		private static AppData NewStore()
-		{
-			Host.SaveDir = GameRun.NewSaveDir();
-			AppData apdat = AppData.GetInstance();
-			apdat.NewGame(0, "すこやか");
-			return apdat;
-		}
-
-		/// <summary>One frame of the form stack with the key (0 for none) held, as the host runs one.</summary>
-		private static void Frame(int key)
-		{
-			Canvas canvas = Canvas.GetInstance();
-			if (key != 0)
-			{
-				canvas.Press(key);
-			}
-			FormManager.GetInstance().Frame(new Graphics());
-			canvas.Release();
-		}
-
 		/// <summary>Each route entry as "column,floor,flags", the goal first.</summary>
 		private static string[] Entries(java.util.Vector route)
 		{
@@ -97,7 +76,7 @@ namespace Game.Tests
 		[Fact]
 		public void CustomersWalkToAnUpperShopOverTheNearerStairsOrTheElevator()
 		{
-			AppData apdat = NewStore();
+			AppData apdat = GameRun.NewStore();
 			Map map = Map.GetInstance();
 			HumanManager hm = HumanManager.GetInstance();
 			Human_K human = hm.human_k[HumanManager.OFF_CUSTOMER];
@@ -120,7 +99,7 @@ namespace Game.Tests
 		[Fact]
 		public void AClimberOfAWideStairComesOutOnItsUpperEnd()
 		{
-			AppData apdat = NewStore();
+			AppData apdat = GameRun.NewStore();
 			Map map = Map.GetInstance();
 			// A wide stair from 2F columns 12-13 up to 3F, laid as the build lays a step: it rises
 			// to the right, so it is entered at column 12 and left at 13 (3F has columns 11-13).
@@ -147,7 +126,7 @@ namespace Game.Tests
 		[Fact]
 		public void ABusComesWithTheMonthBringsCustomersAndGoes()
 		{
-			AppData apdat = NewStore();
+			AppData apdat = GameRun.NewStore();
 			FormManager forms = FormManager.GetInstance();
 			forms.RemoveAllForms();
 			forms.ChangeCurrentForm(apdat.frmTest_);
@@ -155,14 +134,14 @@ namespace Game.Tests
 			{
 				// The build list's bus stop, put on 1F at columns 17-18 (the cursor starts at 15).
 				Assert.True(apdat.frmTest_.BuildMode(Tenant.TENANT_ID_BUS));
-				Frame(Canvas.RIGHT);
-				Frame(Canvas.RIGHT);
-				Frame(Canvas.FIRE);
+				GameRun.Frame(Canvas.RIGHT);
+				GameRun.Frame(Canvas.RIGHT);
+				GameRun.Frame(Canvas.FIRE);
 				for (int i = 0; i < 10; i++)
 				{
-					Frame(0);
+					GameRun.Frame(0);
 				}
-				Frame(Canvas.RSK);
+				GameRun.Frame(Canvas.RSK);
 				Assert.Equal(Tenant.TENANT_ID_BUS, Map.GetInstance().tenant[5][18].chip_tenantId);
 				VehicleManager vm = VehicleManager.GetInstance();
 				int bus = Array.IndexOf(vm.bus_flgExist, true);
@@ -175,7 +154,7 @@ namespace Game.Tests
 				bool arrived = false;
 				for (int i = 0; i < 6000 && !(arrived && vm.bus_pos[bus].x == -5000); i++)
 				{
-					Frame(i % 20 == 19 ? Canvas.FIRE : 0);
+					GameRun.Frame(i % 20 == 19 ? Canvas.FIRE : 0);
 					if (apdat.save_.ints[SaveData.INT__MONTH] == 0)
 					{
 						Assert.Equal(-5000, vm.bus_pos[bus].x);
