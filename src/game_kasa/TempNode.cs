@@ -94,12 +94,11 @@ namespace game_kasa
 
         /// <summary>
         /// Registers the stair or escalator step_model whose anchor cell is (address_x, address_y),
-        /// facing direct. The graph is rebuilt from the map first, so a stale graph (another game
-        /// loaded) does not survive.
+        /// facing direct. After a load or the first floors the whole graph is rebuilt from the map
+        /// (SetMovePathData), which also drops a graph left from another game.
         /// </summary>
         public void Build_step(ChipModel step_model, int address_x, int address_y, int direct)
         {
-            SetMovePathData();
             ConnectStep(step_model, address_x, address_y, direct);
             LinkFloor(address_y);
             if (address_y + 1 < Map.FLOOR_MAX)
@@ -111,7 +110,6 @@ namespace game_kasa
         /// <summary>Registers the elevator cell (address_x, address_y); see Build_step.</summary>
         public void Build_elevator(int address_x, int address_y)
         {
-            SetMovePathData();
             ConnectElevator(address_x, address_y);
             LinkFloor(address_y);
         }
