@@ -197,6 +197,7 @@ public partial class SubForm : MyFormBase {
                     // system-save slots always describe the same run.
                     this.apdat_.sysSave_.lngs[0] = this.clearPoint_score;
                     this.apdat_.sysSave_.strs[0] = this.apdat_.save_.strs[0];
+                    this.apdat_.SaveSystem();
                 }
                 else {
                     base.Push(MakeTalkForm(3, AppData.CommaSeparate(this.clearPoint_score)));

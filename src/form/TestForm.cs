@@ -893,6 +893,7 @@ namespace form
 			{
 				return;
 			}
+			SpFloor.SetSpFloorData(y, false);
 			Changed(y);
 		}
 
@@ -919,6 +920,8 @@ namespace form
 			data.parent.cnt_shutter = shutter;
 			Pay(MOVE_COST);
 			SpFloor.SetEquipmentBonus(floor, true);
+			SpFloor.SetSpFloorData(floor, false);
+			SpFloor.SetSpFloorData(cursor_[1], false);
 			Changed(cursor_[1]);
 			ChangeState(STATE_NORMAL);
 		}

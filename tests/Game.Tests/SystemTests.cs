@@ -66,9 +66,10 @@ namespace Game.Tests
 			GameRun.Run(GameRun.NEW_GAME + SAVE, saveDir);
 			byte[] newStore = File.ReadAllBytes(slotFile);
 			SetEveOfTheEnding(slotFile, newStore);
-			// Each step of the count waits for FIRE; the talks take FIRE too. Then the game is saved
-			// (the steps repeat in case a talk came up first).
-			string ending = Repeat("wait 20\nscreen\nFIRE\n", 75) + Repeat("FIRE\nwait 2\n" + SAVE, 5);
+			// Each step of the count waits for FIRE; the talks take FIRE too. Then the game ends
+			// from ｼｽﾃﾑ > ｹﾞｰﾑ終了, unsaved (the steps repeat in case a talk came up first).
+			string ending = Repeat("wait 20\nscreen\nFIRE\n", 75)
+				+ Repeat("FIRE\nwait 2\n" + SYSTEM_MENU + "DOWN\nDOWN\nDOWN\nDOWN\nFIRE\nwait 3\nFIRE\nwait 3\n", 5);
 
 			string first = GameRun.Run(LOAD + "screen\n" + ending, saveDir);
 			Assert.Contains("4,2 16年4月1週", first);
@@ -82,6 +83,9 @@ namespace Game.Tests
 			int result = first.IndexOf("なんと4,296点!");
 			int closing = first.IndexOf("これからもデパートは続いてい");
 			Assert.True(opening >= 0 && opening < count && count < result && result < closing);
+			// The cleared flag (ints[11], after the count of the ints row) unlocks the speed setting.
+			byte[] system = File.ReadAllBytes(Path.Combine(saveDir, "system.sav"));
+			Assert.Equal(1, BinaryPrimitives.ReadInt32BigEndian(system.AsSpan(4 + 4 * 11)));
 
 			// The high score and its store are in the system save: the title's high scores show
 			// them, and the same ending again does not beat them.

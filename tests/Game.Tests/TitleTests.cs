@@ -112,8 +112,9 @@ namespace Game.Tests
 		public void TheLineupListsTheLineupDataAndAnItemOpensItsPage()
 		{
 			// Holding the left soft key past 40 frames turns on the title's hidden mode (☆).
-			string hold = string.Concat(Enumerable.Repeat("LSK\n", 41));
-			string output = GameRun.Run(GameRun.INTRO + hold + "KEY_SELECT_R1\nwait 1\nscreen\nDOWN\nFIRE\nwait 1\nRSK\nwait 1\nscreen\n");
+			string output = GameRun.Run(GameRun.INTRO + "hold LSK 41\nKEY_SELECT_R1\nwait 1\nscreen\nDOWN\nFIRE\nwait 1\nRSK\nwait 1\nscreen\n");
+			// One press of the held key: the site label opens the browser once at most.
+			Assert.True(output.Split("browser: https://homepage.example/").Length <= 2);
 			Assert.Contains("サンプルニュース", output);
 			Assert.Contains("街の商店街を育てる経営ゲー", output);
 			Assert.Contains("browser: https://apps.example/101?pid=30", output);

@@ -1,4 +1,9 @@
+using System.Linq;
 using System.Text;
+using data_kasa;
+using form;
+using kairo.unity.ui;
+using main;
 using Xunit;
 
 namespace Game.Tests
@@ -59,10 +64,27 @@ namespace Game.Tests
 			Assert.Contains("No,5", output);
 			Assert.Contains("No,6", output);
 			Assert.Contains("10人", output);
+
+			// From the first rank on, the store's own area offers projects too, under its name.
+			AppData apdat = GameRun.NewStore();
+			FormManager forms = FormManager.GetInstance();
+			forms.RemoveAllForms();
+			forms.ChangeCurrentForm(apdat.frmTest_);
+			try
+			{
+				PlayerData.GetInstance().depart_lv = 1;
+				apdat.save_.ints[SaveData.INT__MONTH] = 5;
+				apdat.save_.ints[4] = 10799; // the time in the week, at its last moment
+				Assert.Contains("マイデパートに投資計画を追加", Frames(600));
+			}
+			finally
+			{
+				forms.RemoveAllForms();
+			}
 		}
 
 		[Fact]
-		public void TheSpecialFloorDictionaryShowsTheFloorsKnownFromTheStart()
+		public void TheSpecialFloorDictionaryShowsTheFloorsAndAFormedFloorLastsWhileItsShopsStandTogether()
 		{
 			// 情報, then ﾌﾛｱ辞典 (its last item), and its first-visit hint.
 			string output = GameRun.Run(GameRun.NEW_GAME
@@ -75,6 +97,60 @@ namespace Game.Tests
 			Assert.Contains("ハンバーガー店", output);
 			Assert.Contains("+15", output);
 			Assert.Contains("店内に存在しません", output);
+
+			// A bakery and a café built beside the burger shop of 2F (columns 15, 16-17) form
+			// グルメ横丁, whose shops list its bonuses; it lasts while the three stand together.
+			AppData apdat = GameRun.NewStore();
+			FormManager forms = FormManager.GetInstance();
+			forms.RemoveAllForms();
+			forms.ChangeCurrentForm(apdat.frmTest_);
+			TestForm game = apdat.frmTest_;
+			bool[] exist = PlayerData.GetInstance().spFloor_numExist;
+			try
+			{
+				game.BuildMode(10);
+				GameRun.Frame(Canvas.UP);
+				GameRun.Frame(Canvas.FIRE);
+				Frames(30);
+				game.ChangeState(TestForm.STATE_NORMAL);
+				game.BuildMode(12);
+				GameRun.Frame(Canvas.RIGHT);
+				GameRun.Frame(Canvas.FIRE);
+				game.ChangeState(TestForm.STATE_NORMAL);
+				Frames(600);
+				Assert.True(exist[0]);
+				GameRun.Frame(Canvas.FIRE);
+				GameRun.Frame(0);
+				Assert.Equal(new[] { "ﾃﾅﾝﾄ情報 2/3", "ﾎﾞｰﾅｽ名", "効果", "グルメ横丁", "品質", "評判", "+15", "+20" },
+					GameRun.Frame(Canvas.DOWN).SkipWhile(t => t != "ﾃﾅﾝﾄ情報 2/3").Take(8).ToArray());
+				GameRun.Frame(Canvas.RSK);
+				// The bakery moved two columns left, then back; then taken down.
+				game.TenantMoveMode();
+				foreach (int key in new[] { Canvas.LEFT, Canvas.FIRE, Canvas.LEFT, Canvas.LEFT, Canvas.FIRE })
+					GameRun.Frame(key);
+				Assert.False(exist[0]);
+				Frames(30);
+				game.TenantMoveMode();
+				foreach (int key in new[] { Canvas.FIRE, Canvas.RIGHT, Canvas.RIGHT, Canvas.FIRE })
+					GameRun.Frame(key);
+				Assert.True(exist[0]);
+				Frames(30);
+				game.DestructMode();
+				GameRun.Frame(Canvas.FIRE);
+				Assert.False(exist[0]);
+			}
+			finally
+			{
+				game.ChangeState(TestForm.STATE_NORMAL);
+				forms.RemoveAllForms();
+			}
+		}
+
+		/// <summary>Frames of the game screen, FIRE reading the talks that it opens; the texts that they drew.</summary>
+		private static string[] Frames(int count)
+		{
+			return Enumerable.Range(0, count).SelectMany(i =>
+				GameRun.Frame(FormManager.GetInstance().GetTopForm() == AppData.GetInstance().frmTest_ ? 0 : Canvas.FIRE)).ToArray();
 		}
 
 		[Fact]

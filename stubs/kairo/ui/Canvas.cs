@@ -42,7 +42,13 @@ namespace kairo.unity.ui
             pulse_ |= mask;
         }
 
-        /// <summary>Lets every key go after a frame.</summary>
+        /// <summary>Keeps the keys down for the coming frame, with no new pulse.</summary>
+        public void Hold(int mask)
+        {
+            state_ |= mask;
+        }
+
+                /// <summary>Lets every key go after a frame.</summary>
         public void Release()
         {
             state_ = 0;

@@ -31,8 +31,9 @@ namespace kairo.unity
 
         /// <summary>
         /// Runs frames until the input ends, `quit` comes or no form is left. Each command is one
-        /// frame (a key held for it, a tap, a text answer), `wait N` is N frames with no input and
-        /// `screen` prints the texts that the last frame drew.
+        /// frame (a key held for it, a tap, a text answer), `wait N` is N frames with no input,
+        /// `hold KEY N` is N frames with the key down (pressed in the first) and `screen` prints
+        /// the texts that the last frame drew.
         /// </summary>
         public static void Run(FormManagerBase formManager, TextReader input)
         {
@@ -58,6 +59,18 @@ namespace kairo.unity
                         for (int i = int.Parse(arg); i > 0 && formManager.GetFormCount() > 0; i--)
                             Frame(formManager, canvas, g);
                         continue;
+                    case "hold":
+                        string[] keyFrames = arg.Split(' ');
+                        int held = KeyMask(keyFrames[0], line);
+                        for (int i = 0; i < int.Parse(keyFrames[1]) && held != 0 && formManager.GetFormCount() > 0; i++)
+                        {
+                            if (i == 0)
+                                canvas.Press(held);
+                            else
+                                canvas.Hold(held);
+                            Frame(formManager, canvas, g);
+                        }
+                        continue;
                     case "touch":
                         string[] xy = arg.Split(' ');
                         canvas.GetSurfaceManager().Touch(int.Parse(xy[0]), int.Parse(xy[1]));
@@ -66,17 +79,26 @@ namespace kairo.unity
                         kfw.panel.MainPanel.Answer(arg);
                         break;
                     default:
-                        var key = typeof(Canvas).GetField(words[0]);
-                        if (key == null)
-                        {
-                            Print("unknown command: " + line);
+                        int key = KeyMask(words[0], line);
+                        if (key == 0)
                             continue;
-                        }
-                        canvas.Press((int)key.GetValue(null));
+                        canvas.Press(key);
                         break;
                 }
                 Frame(formManager, canvas, g);
             }
+        }
+
+        /// <summary>The mask of the key that `Canvas` names so, else 0 with the line printed as unknown.</summary>
+        private static int KeyMask(string name, string line)
+        {
+            var key = typeof(Canvas).GetField(name);
+            if (key == null)
+            {
+                Print("unknown command: " + line);
+                return 0;
+            }
+            return (int)key.GetValue(null);
         }
 
         private static void Frame(FormManagerBase formManager, Canvas canvas, Graphics g)
