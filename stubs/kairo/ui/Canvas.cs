@@ -48,7 +48,7 @@ namespace kairo.unity.ui
             state_ |= mask;
         }
 
-                /// <summary>Lets every key go after a frame.</summary>
+        /// <summary>Lets every key go after a frame.</summary>
         public void Release()
         {
             state_ = 0;
