@@ -70,15 +70,18 @@ namespace Game.Tests
 			FormManager forms = FormManager.GetInstance();
 			forms.RemoveAllForms();
 			forms.ChangeCurrentForm(apdat.frmTest_);
+			PlayerData p_data = PlayerData.GetInstance();
 			try
 			{
-				PlayerData.GetInstance().depart_lv = 1;
+				p_data.depart_lv = 1;
 				apdat.save_.ints[SaveData.INT__MONTH] = 5;
 				apdat.save_.ints[4] = 10799; // the time in the week, at its last moment
 				Assert.Contains("マイデパートに投資計画を追加", Frames(600));
 			}
 			finally
 			{
+				// A new game (once a process) keeps the menu flags: the next store starts without 投資.
+				p_data.flg_game = 0;
 				forms.RemoveAllForms();
 			}
 		}
@@ -119,29 +122,35 @@ namespace Game.Tests
 				game.ChangeState(TestForm.STATE_NORMAL);
 				Frames(600);
 				Assert.True(exist[0]);
-				GameRun.Frame(Canvas.FIRE);
+				// FIRE on the café, again while a talk that time brought took it.
+				for (int i = 0; i < 10 && !(forms.GetTopForm() is SubForm { type_: SubForm.TYPE_TENANT_INFO_2 }); i++)
+					GameRun.Frame(Canvas.FIRE);
 				GameRun.Frame(0);
 				Assert.Equal(new[] { "ﾃﾅﾝﾄ情報 2/3", "ﾎﾞｰﾅｽ名", "効果", "グルメ横丁", "品質", "評判", "+15", "+20" },
 					GameRun.Frame(Canvas.DOWN).SkipWhile(t => t != "ﾃﾅﾝﾄ情報 2/3").Take(8).ToArray());
 				GameRun.Frame(Canvas.RSK);
-				// The bakery moved two columns left, then back; then taken down.
+				// The bakery moved two columns left, then back; then taken down. (Time stands in
+				// these modes: the frames after each only read a talk left over and let the build
+				// effect end.)
 				game.TenantMoveMode();
 				foreach (int key in new[] { Canvas.LEFT, Canvas.FIRE, Canvas.LEFT, Canvas.LEFT, Canvas.FIRE })
 					GameRun.Frame(key);
 				Assert.False(exist[0]);
-				Frames(30);
 				game.TenantMoveMode();
+				Frames(30);
 				foreach (int key in new[] { Canvas.FIRE, Canvas.RIGHT, Canvas.RIGHT, Canvas.FIRE })
 					GameRun.Frame(key);
 				Assert.True(exist[0]);
-				Frames(30);
 				game.DestructMode();
+				Frames(30);
 				GameRun.Frame(Canvas.FIRE);
 				Assert.False(exist[0]);
 			}
 			finally
 			{
+				// The game screen is made once a process: the next store starts it idle.
 				game.ChangeState(TestForm.STATE_NORMAL);
+				game.buildEffectWait_ = 0;
 				forms.RemoveAllForms();
 			}
 		}
