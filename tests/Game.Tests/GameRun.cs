@@ -49,6 +49,16 @@ namespace Game.Tests
 			return apdat;
 		}
 
+		/// <summary>A new store as NewStore makes it, with its game screen the only form.</summary>
+		public static AppData NewStoreOnItsScreen()
+		{
+			AppData apdat = NewStore();
+			FormManager forms = FormManager.GetInstance();
+			forms.RemoveAllForms();
+			forms.ChangeCurrentForm(apdat.frmTest_);
+			return apdat;
+		}
+
 		/// <summary>One frame of the form stack with the key (0 for none) held, as the host runs one; its texts.</summary>
 		public static string[] Frame(int key)
 		{

@@ -134,10 +134,8 @@ namespace Game.Tests
 		[Fact]
 		public void AShopLevelsUpAndItsBonusPointsAreHandedOut()
 		{
-			AppData apdat = GameRun.NewStore();
+			AppData apdat = GameRun.NewStoreOnItsScreen();
 			FormManager forms = FormManager.GetInstance();
-			forms.RemoveAllForms();
-			forms.ChangeCurrentForm(apdat.frmTest_);
 			try
 			{
 				// The bakery (two cells left of the cursor's entrance) has had the customers of

@@ -126,10 +126,8 @@ namespace Game.Tests
 		[Fact]
 		public void ABusComesWithTheMonthBringsCustomersAndGoes()
 		{
-			AppData apdat = GameRun.NewStore();
+			AppData apdat = GameRun.NewStoreOnItsScreen();
 			FormManager forms = FormManager.GetInstance();
-			forms.RemoveAllForms();
-			forms.ChangeCurrentForm(apdat.frmTest_);
 			try
 			{
 				// The build list's bus stop, put on 1F at columns 17-18 (the cursor starts at 15).

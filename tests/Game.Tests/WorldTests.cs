@@ -66,10 +66,8 @@ namespace Game.Tests
 			Assert.Contains("10人", output);
 
 			// From the first rank on, the store's own area offers projects too, under its name.
-			AppData apdat = GameRun.NewStore();
+			AppData apdat = GameRun.NewStoreOnItsScreen();
 			FormManager forms = FormManager.GetInstance();
-			forms.RemoveAllForms();
-			forms.ChangeCurrentForm(apdat.frmTest_);
 			PlayerData p_data = PlayerData.GetInstance();
 			try
 			{
@@ -103,10 +101,8 @@ namespace Game.Tests
 
 			// A bakery and a café built beside the burger shop of 2F (columns 15, 16-17) form
 			// グルメ横丁, whose shops list its bonuses; it lasts while the three stand together.
-			AppData apdat = GameRun.NewStore();
+			AppData apdat = GameRun.NewStoreOnItsScreen();
 			FormManager forms = FormManager.GetInstance();
-			forms.RemoveAllForms();
-			forms.ChangeCurrentForm(apdat.frmTest_);
 			TestForm game = apdat.frmTest_;
 			bool[] exist = PlayerData.GetInstance().spFloor_numExist;
 			try
@@ -148,8 +144,8 @@ namespace Game.Tests
 			}
 			finally
 			{
-				// The game screen is made once a process: the next store starts it idle.
-				game.ChangeState(TestForm.STATE_NORMAL);
+				// The game screen is made once a process, and placing it does not end its build
+				// effect: the next store starts it idle.
 				game.buildEffectWait_ = 0;
 				forms.RemoveAllForms();
 			}
