@@ -220,11 +220,11 @@ namespace data_kasa
         public const int EVENT_ACT_NOCLERK = 4194304;
         public const int EVENT_ACT_INIT_NOROUTETENANT = 8388608;
         public const int EVENT_ACT_INIT_SCCESSSERVICE = 16777216;
-        public const int EVENT_ACT_INIT_UNDERG = 16777216;
+        public const int EVENT_ACT_INIT_UNDERG = 268435456; // = 1 << 28
         public const int EVENT_ACT_INIT_CLERK_SELECT = 33554432;
         public const int EVENT_ACT_RANKUP_PUMPKIN = 67108864;
         /// <summary>
-        /// Highest bit used in flg_eventAct.
+        /// Bit 27 of flg_eventAct.
         /// </summary>
         public const int EVENT_ACT_RANK_UNDERPRIRANK = 134217728; // = 1 << 27
         /// <summary>
