@@ -272,7 +272,7 @@ namespace form
             int fontSize = curFont.GetSize();
             
             // カレントスケール
-            int scale = (int)g.GetScale();
+            float scale = g.GetScale();
 
             g.Screen(240,240);
             g.Scale( 240f * g.GetScale() / 320f );
