@@ -779,7 +779,7 @@ public partial class SubForm : MyFormBase {
         int num3 = num2 * 2;
         if (num > 0) {
             g.SetRenderMode(1, num);
-            Graphics.GetColorOfRGB(248, 193, 108);
+            g.SetColor(Graphics.GetColorOfRGB(248, 193, 108));
             // Five nested outlines, each one pixel larger than the last, make up the soft edge.
             // Their widths grow by 2 per side, plus 2 * num2.
             AppData.DrawRect3(g, x - 1 - num2, y - 1 - num2, width + 3 + num3, height + num3);
