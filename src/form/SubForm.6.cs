@@ -216,7 +216,6 @@ namespace form {
                 g.SetColor(SC_WINDOW_BLUE);
                 g.DrawString("契約金", 26f, y);
                 g.DrawString(LF(",-4"), "月給", 130f, y);
-                apdat_.DrawMoneyNumImage(g, 6, clerk.contract_, 106, y + 1, 0, 20);
                 // Outside the Japanese locale, when sysSave_.ints[14] is 0, the contract fee and
                 // salary are shown multiplied by 10. Example: contract_ 35 is shown as 350.
                 // Otherwise the stored value is shown as it is.

@@ -66,6 +66,8 @@ namespace Game.Tests
 				Host.Run(formMan, new StringReader("FIRE\nwait 3\nscreen\nFIRE\nwait 3\n"));
 				Assert.Contains("120,127 店員情報\n84,153 ﾀﾅｶさん\n", output.ToString());
 				Assert.Contains("120,257 解雇する\n", output.ToString());
+				// Her contract fee and salary, each drawn once.
+				Assert.Contains("130,214 月給\n106,215 120\n199,215 12\n", output.ToString());
 				while (formMan.GetFormCount() > managerForms)
 				{
 					Host.Run(formMan, new StringReader(READ));
