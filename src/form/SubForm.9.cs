@@ -1898,7 +1898,7 @@ namespace form {
 					if(select_ < service_v.Size())
 					{
 						Service tmpService = (Service)service_v.ElementAt(select_);
-						// Money is checked but not taken here. The count is capped at 99, and the
+						// Money is checked and then taken here. The count is capped at 99, and the
 						// cap is checked before the toast is pushed.
 						if(apdat_.save_.lngs[0] >= tmpService.buy_price_)
 						{
@@ -1911,6 +1911,7 @@ namespace form {
 							base.Push(MakeDialog(toastStr));
 
 							p_data.item_numHave[tmpService.id_] = main.AppData.ClampMax(p_data.item_numHave[tmpService.id_] + 1, 99);
+							apdat_.SubMoney(tmpService.buy_price_);
 							p_data.item_numFind[tmpService.id_] = true;
 						}
 						else
