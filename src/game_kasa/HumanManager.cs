@@ -627,6 +627,15 @@ namespace game_kasa {
           }
         }
       }
+      for (int i3 = 0; i3 < movePoint2.Size(); ++i3) {
+        movePoint5 = (MovePoint)movePoint2.ElementAt(i3);
+        num2 = movePoint5.edges_to.IndexOf(movePoint);
+        if ((num2 == -1)) {
+          continue;
+        }
+        movePoint5.edges_to.RemoveElementAt(num2);
+        movePoint5.edges_cost.RemoveElementAt(num2);
+      }
       return null;
     }
     
@@ -731,6 +740,15 @@ namespace game_kasa {
           return routeData2;
         }
       }
+      for (int i3 = 0; i3 < movePoint2.Size(); ++i3) {
+        MovePoint movePoint8 = (MovePoint)movePoint2.ElementAt(i3);
+        int num2 = movePoint8.edges_to.IndexOf(movePoint);
+        if ((num2 == -1)) {
+          continue;
+        }
+        movePoint8.edges_to.RemoveElementAt(num2);
+        movePoint8.edges_cost.RemoveElementAt(num2);
+      }
       return null;
     }
     
@@ -798,7 +816,7 @@ namespace game_kasa {
         if (tenant[num][j].move_point.flg_connect != 0) {
           tenant[num][j].move_point.edges_to.AddElement(move_point);
           move_point.edges_to.AddElement(tenant[num][j].move_point);
-          int value2 = (j - move_point.address[0]) * TempNode.COST_ROUTE;
+          int value2 = (move_point.address[0] - j) * TempNode.COST_ROUTE;
           tenant[num][j].move_point.edges_cost.AddElement(new java.lang.JInteger(value2));
           move_point.edges_cost.AddElement(new java.lang.JInteger(value2));
           break;
