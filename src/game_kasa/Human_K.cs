@@ -2195,7 +2195,7 @@ namespace game_kasa {
                     }
                 }
             } else if (proid == 1) {
-                for (int i = 0; i < data_kasa.TenantData.NUM_USEPOINT[goalTenant.size_yoko[0]]; i++) {
+                for (int i = 0; i < data_kasa.TenantData.NUM_USEPOINT[goalTenant.size_yoko[0] - 1]; i++) {
                     if (goalTenant.tenantData.userSpace[i] == -1) {
                         index = i;
                         break;
@@ -2293,7 +2293,7 @@ namespace game_kasa {
                     }
                 }
             } else if (proid == 5) {
-                for (int i = 0; i < data_kasa.TenantData.NUM_USEPOINT[goalTenant.size_yoko[0]]; i++) {
+                for (int i = 0; i < data_kasa.TenantData.NUM_USEPOINT[goalTenant.size_yoko[0] - 1]; i++) {
                     if (goalTenant.tenantData.userSpace[i] == -1) {
                         index = i;
                         break;
@@ -2309,7 +2309,7 @@ namespace game_kasa {
                     return true;
                 }
             } else if (proid == 6) {
-                for (int i = 0; i < data_kasa.TenantData.NUM_USEPOINT[goalTenant.size_yoko[0]]; i++) {
+                for (int i = 0; i < data_kasa.TenantData.NUM_USEPOINT[goalTenant.size_yoko[0] - 1]; i++) {
                     if (goalTenant.tenantData.userSpace[i] == -1) {
                         index = i;
                         break;
