@@ -1019,10 +1019,10 @@ namespace game_kasa{
 				}
 			}
 
-			for(int i=0; i<TRAIN_MAX; i++){
-				if(train_flgExist[i]){
-					if(ch_floor==train_floor[i]){
-						return TRAIN_DRAW_STATUS_RAIL_UNDERG;
+			for(int i=0; i<BUS_MAX; i++){
+				if(bus_flgExist[i]){
+					if(ch_floor==bus_floor[i]){
+						return BUS_DRAW_STATUS_RAIL_UNDERG;
 					}
 				}
 			}
