@@ -147,7 +147,7 @@ public partial class SubForm : MyFormBase {
         // 1, 4 marks a new high score, 6 is the closing, and 7 is done.
         if (this.clearPoint_cnt >= SubForm.CLEARPOINT_ANIMETIME[this.clearPoint_mode]) {
             if (this.clearPoint_mode == 0) {
-                if (this.canvas_.CheckKeyPulse(1048576)) {
+                if (this.canvas_.CheckKeyPulse(Canvas.KEY_DECIDE)) {
                     this.clearPoint_cnt = 0;
                     this.clearPoint_mode = 1;
                 }
@@ -161,7 +161,7 @@ public partial class SubForm : MyFormBase {
                 this.clearPoint_mode = 3;
             }
             else if (this.clearPoint_mode == 3) {
-                if (this.canvas_.CheckKeyPulse(1048576)) {
+                if (this.canvas_.CheckKeyPulse(Canvas.KEY_DECIDE)) {
                     this.clearPoint_cnt = 0;
                     this.clearPoint_index++;
                     this.clearPoint_mode = 5;

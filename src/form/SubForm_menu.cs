@@ -30,12 +30,12 @@ namespace form
 			if (num <= 0) {
 				return ;
 			}
-			if (canvas_.CheckKeyRepeat(131072)) {
+			if (canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U)) {
 				// Adding num before the modulo keeps the result non-negative; with num = 5, moving
 				// up from 0 gives (0 - 1 + 5) % 5 = 4, so the cursor wraps to the last row.
 				select_ = (select_ - 1 + num) % num;
 			}
-			else if (canvas_.CheckKeyRepeat(524288)) {
+			else if (canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D)) {
 				select_ = (select_ + 1) % num;
 			}
 			ScrollUpdate(num, showMax);
@@ -441,16 +441,16 @@ namespace form
 			}
 			formMan_.DrawAllForms();
 	
-			if (canvas_.CheckKeyRepeat(131072)) {
+			if (canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U)) {
 				select_ = (select_ + menus_.Length - 1) % menus_.Length;
 			}
-			if (canvas_.CheckKeyRepeat(524288)) {
+			if (canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D)) {
 				select_ = (select_ + 1) % menus_.Length;
 			}
 	
-			if ( (canvas_.CheckKeyPulse(1048576))
+			if ( (canvas_.CheckKeyPulse(Canvas.KEY_DECIDE))
 					|| (((type_ == 3) || (type_ == 8) || (type_ == 7) || (type_ == 5) || (type_ == 6) || (type_ == 4))
-						&& (canvas_.CheckKeyPulse(262144)))) {
+						&& (canvas_.CheckKeyPulse(Canvas.KEY_SELECT_R)))) {
 				
 				// Forces the full-visibility frame count and redraws so the confirmed state shows
 				// before the caller acts on it.
@@ -460,7 +460,7 @@ namespace form
 			} else {
 				if (apdat_.IsPushSoftLabel(3) ||
 						(((type_ == 3) || (type_ == 8) || (type_ == 7) || (type_ == 5) || (type_ == 6) || (type_ == 4))
-							&& (canvas_.CheckKeyPulse(65536)))) {
+							&& (canvas_.CheckKeyPulse(Canvas.KEY_SELECT_L)))) {
 					
 					result_ = backResult;
 					Pop();

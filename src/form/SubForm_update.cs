@@ -23,19 +23,19 @@ namespace form {
 			// If more than one of the four direction keys is held at once, the key buffer is
 			// cleared, so a diagonal press never moves two ways in the same frame.
 			int key_extra_count=0;
-			if(canvas_.CheckKeyState(131072))
+			if(canvas_.CheckKeyState(Canvas.KEY_SELECT_U))
 			{
 				key_extra_count++;
 			}
-			if(canvas_.CheckKeyState(524288))
+			if(canvas_.CheckKeyState(Canvas.KEY_SELECT_D))
 			{
 				key_extra_count++;
 			}
-			if(canvas_.CheckKeyState(65536))
+			if(canvas_.CheckKeyState(Canvas.KEY_SELECT_L))
 			{
 				key_extra_count++;
 			}
-			if(canvas_.CheckKeyState(262144))
+			if(canvas_.CheckKeyState(Canvas.KEY_SELECT_R))
 			{
 				key_extra_count++;
 			}
@@ -73,15 +73,15 @@ namespace form {
 			// ends; with 3 buttons, 0 minus 1 becomes 2.
 			if(type_==1 || type_==17 || type_==2)
 			{
-				if(canvas_.CheckKeyRepeat(262144))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 				{
 					select_ = (select_ + 1) % selectButtons_.Length;
 				}
-				else if(canvas_.CheckKeyRepeat(65536))
+				else if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;  
 				}
-				else if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				else if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					// The chosen index goes into result_ before the pop so the form below can read
 					// it.
@@ -419,7 +419,7 @@ namespace form {
 				
 				// The first press finishes the text currently being revealed (Flush). Only a press
 				// after IsEnd moves to the next line.
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					if(textLay_.IsEnd())
 					{
@@ -504,7 +504,7 @@ namespace form {
 					}
 				}
 
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					if(frame_ < 60)
 					{
@@ -552,10 +552,10 @@ namespace form {
 			{
 				frame_ = (frame_ + 1) % 20;
 
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 					select_ = (select_ - 1  + CONFIG_NAMES.Length) % CONFIG_NAMES.Length;
 				
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 					select_ = (select_ + 1) % CONFIG_NAMES.Length;
 				
 				// Settings screen. The stored value is first turned into a display index: reversed
@@ -579,10 +579,10 @@ namespace form {
 				// The speed item can only be changed while sysSave_.ints[11] is nonzero.
 				if(select_!=CONFIG_SPEED || apdat_.sysSave_.ints[11]!=0)
 				{
-					if(canvas_.CheckKeyRepeat(65536))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 						v = (v - 1 + CONFIG_VALUE_MAX[select_]) % CONFIG_VALUE_MAX[select_];
 					
-					if(canvas_.CheckKeyRepeat(262144))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 						v = (v + 1) % CONFIG_VALUE_MAX[select_];
 				}
 				
@@ -636,10 +636,10 @@ namespace form {
                     manual_bus_px -= MANUAL_DIS;
                 }
                 int old_page = page_;
-                if(canvas_.CheckKeyPulse(1048576) || canvas_.CheckKeyRepeat(262144))
+                if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
                     page_=(page_+1)%apdat_.manualTexts_.Length;
 
-				if(canvas_.CheckKeyRepeat(65536))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 					page_ = (page_ - 1 + apdat_.manualTexts_.Length) % apdat_.manualTexts_.Length;
 
 				// Text is reset and flushed only when the page changes, so the new page shows in
@@ -689,12 +689,12 @@ namespace form {
 				
 				// Left and right wrap through the pages. Confirm moves forward and closes the form
 				// after the last page instead of wrapping.
-				if(canvas_.CheckKeyRepeat(65536))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 					page_ = (page_ - 1 + pagesNum_) % pagesNum_;
-				if(canvas_.CheckKeyRepeat(262144))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 					page_ = (page_ + 1 + pagesNum_) % pagesNum_;
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					page_++;
 					
@@ -744,12 +744,12 @@ namespace form {
 					
 					int category_move = 0;
 					
-					if(canvas_.CheckKeyRepeat(131072))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 					{
 						select_--;
 					}
 					
-					if(canvas_.CheckKeyRepeat(524288))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 					{
 						select_++;
 					}
@@ -767,12 +767,12 @@ namespace form {
 						scrollValue_ = 0;
 					}
 					
-					if(canvas_.CheckKeyRepeat(65536))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 					{
 						category_move = -1;
 					}
 					
-					if(canvas_.CheckKeyRepeat(262144))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 					{
 						category_move = 1;
 					}
@@ -807,7 +807,7 @@ namespace form {
 						scrollValue_ = curs;
 					}
 					
-					if(canvas_.CheckKeyPulse(1048576) && select_ < buildList_[buildCategory_].Length)
+					if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) && select_ < buildList_[buildCategory_].Length)
 					{
 						int[] entry = buildList_[buildCategory_][select_];
 						
@@ -920,17 +920,17 @@ namespace form {
 				frame_ = (frame_ + 1) % int.MaxValue;
 				
 				// Type 21 is a two-choice toggle: either direction flips select_ between 0 and 1.
-				if(canvas_.CheckKeyRepeat(262144))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 				{
 					select_ = 1-select_;
 					
 				}
-				else if(canvas_.CheckKeyRepeat(65536))
+				else if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 				{
 					select_ = 1-select_;
 					
 				}
-				else if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				else if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					result_ = select_;
 					gFormMan.Pop();
@@ -946,24 +946,24 @@ namespace form {
 
 				frame_++;
 				
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 				{
 					page_ = (page_ - 1  + 3) % 3;
 				}
 				
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					page_ = (page_ + 1) % 3;
 				}
 
-				if(canvas_.CheckKeyRepeat(131072) || canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U) || canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					select_ = 0;
 				}
 
 				// On page 2, stepping value1_ past either end of 0 to 11 wraps it and flips
 				// select_ between two groups.
-				if(canvas_.CheckKeyRepeat(65536) && page_ == 2)
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L) && page_ == 2)
 				{
 					value1_--;
 					if(value1_<0)
@@ -973,7 +973,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyRepeat(262144) && page_ == 2)
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R) && page_ == 2)
 				{
 					value1_++;
 					if(value1_>11)
@@ -1004,7 +1004,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					gFormMan.Pop();
 				}
@@ -1039,7 +1039,7 @@ namespace form {
 				
 				// The first press skips to frame 40. The next one records the tenant as discovered
 				// and closes.
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					if(frame_ < 40)
 					{
@@ -1055,7 +1055,7 @@ namespace form {
 			}
 			else if(type_== 26)
 			{
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					gFormMan.Pop();
 				}
@@ -1070,10 +1070,10 @@ namespace form {
 				
 				if(type_== TYPE_SPFLOOR_DICTIONARY)
 				{
-					if(canvas_.CheckKeyRepeat(262144))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 						page_ = (page_+1)%spFloor_v.Size();
 					
-					if(canvas_.CheckKeyRepeat(65536))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 						page_ = (page_-1+spFloor_v.Size())%spFloor_v.Size();
 				}
 				else
@@ -1093,7 +1093,7 @@ namespace form {
 					page_ = i_idx;
 				}
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					gFormMan.Pop();
 				}
@@ -1108,23 +1108,23 @@ namespace form {
 
 				frame_++;
 				
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 				{
 					page_ = (page_ - 1  + 3) % 3;
 				}
 				
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					page_ = (page_ + 1) % 3;
 				}
-				if(canvas_.CheckKeyRepeat(131072) || canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U) || canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					select_ = 0;
 				}
 				
 				// Unlike type 22, value1_ steps on every page here, and the wrap cycles select_
 				// through 3 groups.
-				if(canvas_.CheckKeyRepeat(65536))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 				{
 					value1_--;
 					if(value1_<0)
@@ -1134,7 +1134,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyRepeat(262144))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 				{
 					value1_++;
 					if(value1_>11)
@@ -1163,7 +1163,7 @@ namespace form {
 					}
 				}
 
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					// Confirm opens equipping on every page except 2. A tenant with no equip slots
 					// gets a dialog instead.
@@ -1194,22 +1194,22 @@ namespace form {
 				
 				frame_++;
 				
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 				{
 					page_ = (page_ - 1  + max_page) % max_page;
 				}
 				
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					page_ = (page_ + 1) % max_page;
 				}
 
-				if(canvas_.CheckKeyRepeat(131072) || canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U) || canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					select_ = 0;
 				}
 
-				if(canvas_.CheckKeyRepeat(65536) && page_ == max_page-1)
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L) && page_ == max_page-1)
 				{
 					value1_--;
 					if(value1_<0)
@@ -1219,7 +1219,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyRepeat(262144) && page_ == max_page-1)
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R) && page_ == max_page-1)
 				{
 					value1_++;
 					if(value1_>11)
@@ -1248,7 +1248,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					if(page_ == 0)
 					{
@@ -1271,7 +1271,7 @@ namespace form {
 			{
 				frame_++;
 
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					gFormMan.Pop();
 				}
@@ -1293,22 +1293,22 @@ namespace form {
 					max = tenant_v.Size()-1;
 				}
 				
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 				{
 					select_--;
 				}
 				
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					select_++;
 				}
 
-				if(canvas_.CheckKeyRepeat(65536))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 				{
 					page_ = (page_-1 + 7)%7;
 				}
 
-				if(canvas_.CheckKeyRepeat(262144))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 				{
 					page_ = (page_+1)%7;
 				}
@@ -1338,7 +1338,7 @@ namespace form {
 				}
 				
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					if(select_ < tenant_v.Size())
 					{
@@ -1364,13 +1364,13 @@ namespace form {
 			{
 				frame_ = (frame_ + 1) % int.MaxValue;
 				
-				if(canvas_.CheckKeyRepeat(65536))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 					page_ = (page_-1+2)%2;
 				
-				if(canvas_.CheckKeyRepeat(262144))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 					page_ = (page_+1)%2;
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					gFormMan.Pop();
 				}
@@ -1407,7 +1407,7 @@ namespace form {
 					tempAnime_jampObj.Update();
 				}
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					if(tempAnime_cnt < equipChange_animeTime[5-1])
 					{
@@ -1467,17 +1467,17 @@ namespace form {
 				// rows.
 				int foot_num = TBONUS_ELEMENT_ID.Length+1;
 				
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 				{
 					select_ = (select_-1+foot_num)%foot_num;
 				}
 				
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					select_ = (select_+1)%foot_num;
 				}
 				
-				if(canvas_.CheckKeyRepeat(65536) && select_!=foot_num-1)
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L) && select_!=foot_num-1)
 				{
 					int tmpLvIdx = TBONUS_ELEMENT_ID[select_];
 					
@@ -1488,7 +1488,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyRepeat(262144) && select_!=foot_num-1)
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R) && select_!=foot_num-1)
 				{
 					int tmpLvIdx = TBONUS_ELEMENT_ID[select_];
 					
@@ -1501,7 +1501,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					
 					// The first confirm moves the cursor to the confirm row. The second one
@@ -1549,17 +1549,17 @@ namespace form {
 					max = service_v.Size()-1;
 				}
 				
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 				{
 					select_--;
 				}
 				
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					select_++;
 				}
 				
-				if(canvas_.CheckKeyRepeat(262144))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 				{
 					// Paging jumps by 6 rows and then pulls back so the scroll never goes past max
 					// - 5. Paging up stops at 0.
@@ -1573,7 +1573,7 @@ namespace form {
 					}
 				}
 
-				if(canvas_.CheckKeyRepeat(65536))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 				{
 					select_-=limitValue;
 					scrollValue_-=limitValue;
@@ -1607,7 +1607,7 @@ namespace form {
 				}
 				
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					if(select_ < service_v.Size())
 					{
@@ -1673,7 +1673,7 @@ namespace form {
 
 				// The slots form a 5-wide grid with two rows. Up and down stay within the current
 				// row of 5 and wrap inside the equipped count.
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 				{
 					select_=select_-1;
 					if(select_==-1){
@@ -1689,7 +1689,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					select_=select_+1;
 					if (select_==gmyTen.num_serviceEquip)
@@ -1710,7 +1710,7 @@ namespace form {
 				// equipped slot.
 				if(tenant.tenantData.num_serviceEquip > 5)
 				{
-					if(canvas_.CheckKeyRepeat(65536))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 					{
 						select_=(select_-5+10)%10;
 						if(select_>tenant.tenantData.num_serviceEquip-1)
@@ -1719,7 +1719,7 @@ namespace form {
 						}
 					}
 					
-					if(canvas_.CheckKeyRepeat(262144))
+					if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 					{
 						select_=(select_+5)%10;
 						if(select_>tenant.tenantData.num_serviceEquip-1)
@@ -1729,7 +1729,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					// The current service in the slot is shared through serviceSelect_equip. The
 					// picker is stored in dialog_ so its result is applied at the top of this
@@ -1777,7 +1777,7 @@ namespace form {
 						tempAnime_jampObj.Update();
 					}
 					
-					if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+					if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 					{
 						if(tempAnime_cnt < equipChange_animeTime[5-1])
 						{
@@ -1803,13 +1803,13 @@ namespace form {
 					dialog_ = null;
 				}
 
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 					select_ = (select_ - 1  + max) % max;
 
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 					select_ = (select_ + 1) % max;
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					if(select_ == 0)
 					{
@@ -1841,17 +1841,17 @@ namespace form {
 					max = service_v.Size()-1;
 				}
 				
-				if(canvas_.CheckKeyRepeat(131072))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_U))
 				{
 					select_--;
 				}
 				
-				if(canvas_.CheckKeyRepeat(524288))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_D))
 				{
 					select_++;
 				}
 				
-				if(canvas_.CheckKeyRepeat(262144))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R))
 				{
 					int mv = max - (limitValue-1);
 					select_+=limitValue;
@@ -1863,7 +1863,7 @@ namespace form {
 					}
 				}
 				
-				if(canvas_.CheckKeyRepeat(65536))
+				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_L))
 				{
 					select_-=limitValue;
 					scrollValue_-=limitValue;
@@ -1893,7 +1893,7 @@ namespace form {
 					scrollValue_ = curs;
 				}
 				
-				if(canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
+				if(canvas_.CheckKeyPulse(Canvas.KEY_DECIDE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_AREA_BATTLE)))
 				{
 					if(select_ < service_v.Size())
 					{

@@ -383,7 +383,7 @@ namespace form {
 			}
 			if(STAR)
 			{
-				if(canvas_.CheckKeyPulse(1024)) {
+				if(canvas_.CheckKeyPulse(Canvas.KEY_SELECT_L1)) {
 					Dialog dialog = new Dialog(Dialog.TYPE_YESNO, "データの再ダウンロード");
 					dialog.SetText("データを再ダウンロードしますか？\n※セーブデータは消えません");
 					if(dialog.Show() == Dialog.RESULT_YES)
