@@ -257,8 +257,8 @@ namespace data_kasa
 						p_data.flg_newMark = BitUtil.On(p_data.flg_newMark, 1);
 
 						//はじめての投資解禁
-						if (!BitUtil.Check(p_data.flg_game, 1)) {
-							p_data.flg_game = BitUtil.On(p_data.flg_game, 1);
+						if (!BitUtil.Check(p_data.flg_game, PlayerData.GAME_OPEN_AREAAPART)) {
+							p_data.flg_game = BitUtil.On(p_data.flg_game, PlayerData.GAME_OPEN_AREAAPART);
 							//ヒント
 							apdat_.frmTest_.Regist_topHelp("ﾒﾆｭｰ｢投資｣が追加されました", 60);
 							p_data.flg_newMark = BitUtil.On(p_data.flg_newMark, 1);

@@ -202,8 +202,8 @@ public class Customer : BaseData {
 				regular_info = 1;
 				PlayerData pd = PlayerData.GetInstance();
 				// Bit 0x20000 makes the first-regular talk appear only once per save.
-				if(!BitUtil.Check(pd.flg_eventAct2,0x20000)) {
-					pd.flg_eventAct2 = BitUtil.On(pd.flg_eventAct2,0x20000);
+				if(!BitUtil.Check(pd.flg_eventAct2,PlayerData.EVENT_ACT2_INIT_REGULAR)) {
+					pd.flg_eventAct2 = BitUtil.On(pd.flg_eventAct2,PlayerData.EVENT_ACT2_INIT_REGULAR);
 					SubForm sub_ = SubForm.MakeTalkForm(117,AppData.GetInstance().save_.strs[0] + "\t" + t_data.parent.chip_tenant.name_);
 					AppData.GetInstance().frmTest_.Push(sub_);
 					sub_.humanCharaIndex_= id_;
@@ -224,8 +224,8 @@ public class Customer : BaseData {
 					}
 				}
 				if(flg_ == false) {
-					if(!BitUtil.Check(pd.flg_eventAct3,0x200000)) {
-						pd.flg_eventAct3 = BitUtil.On(pd.flg_eventAct3,0x200000);
+					if(!BitUtil.Check(pd.flg_eventAct3,PlayerData.EVENT_ACT3_REGULARNUM88)) {
+						pd.flg_eventAct3 = BitUtil.On(pd.flg_eventAct3,PlayerData.EVENT_ACT3_REGULARNUM88);
 						AppData.GetInstance().ExecEvent(28,AppData.GetInstance().save_.strs[0]);
 					}
 				}

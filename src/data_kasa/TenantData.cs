@@ -446,12 +446,12 @@ namespace data_kasa {
 
             // Each flag bit makes its event fire only once per save, for the first tenant that
             // reaches the threshold.
-            if(this.GetQuality() >= 100 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,1024)) {
-                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,1024);
+            if(this.GetQuality() >= 100 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_QUALITY100)) {
+                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_QUALITY100);
                 AppData.GetInstance().ExecEvent(17, AppData.GetInstance().save_.strs[0] + "\t" + parent.chip_tenant.name_);          
             }
-            if(this.GetTopic() >= 200 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,2048)) {
-                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,2048);
+            if(this.GetTopic() >= 200 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_TOPIC200)) {
+                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_TOPIC200);
                 AppData.GetInstance().ExecEvent(18, AppData.GetInstance().save_.strs[0] + "\t" + parent.chip_tenant.name_);          
             }
 		}
@@ -466,8 +466,8 @@ namespace data_kasa {
             apdat_.AddMoney(in_income);     //現在収入追加
 
             // The flag bits make each income milestone event fire only once across all tenants.
-            if(report_month_plus[0][apdat_.save_.ints[2]] >= 500 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,2)) {
-                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,2);
+            if(report_month_plus[0][apdat_.save_.ints[2]] >= 500 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_TICOME_500OVER)) {
+                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_TICOME_500OVER);
 
                 string floor_tmp = string.Empty;
                 int    floor_num = parent.floor;
@@ -481,8 +481,8 @@ namespace data_kasa {
                 AppData.GetInstance().ExecEvent(8, floor_tmp + " " + parent.chip_tenant.name_ + "\t" + MyFormBase.YEN("万円",(long)500));          
             }
 
-            if(report_month_plus[0][apdat_.save_.ints[2]] >= 5000 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,4)) {
-                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,4);
+            if(report_month_plus[0][apdat_.save_.ints[2]] >= 5000 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_TICOME_5000OVER)) {
+                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_TICOME_5000OVER);
 
                 string floor_tmp = string.Empty;
                 int    floor_num = parent.floor;
@@ -593,8 +593,8 @@ namespace data_kasa {
                && ((slot_point - UPPOINT) < TORELEASE_VALUE[slot_nowIndex])) {
                 apdat_.frmTest_.SetAllDraw();   // 羽根でるように
 
-                if(!kairo.unity.util.BitUtil.Check(p_data.flg_eventAct2,1)) {
-                    p_data.flg_eventAct2 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct2,1);
+                if(!kairo.unity.util.BitUtil.Check(p_data.flg_eventAct2,PlayerData.EVENT_ACT2_INIT_SDEVELOP)) {
+                    p_data.flg_eventAct2 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct2,PlayerData.EVENT_ACT2_INIT_SDEVELOP);
 
                     string floor_tmp = string.Empty;
                     int    floor_num = parent.floor;
@@ -662,8 +662,8 @@ namespace data_kasa {
                     apdat_.frmTest_.Regist_topHelp(tmp);
                 }
 
-                if(!kairo.unity.util.BitUtil.Check(p_data.flg_eventAct2,8)) {
-                    p_data.flg_eventAct2 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct2,8);
+                if(!kairo.unity.util.BitUtil.Check(p_data.flg_eventAct2,PlayerData.EVENT_ACT2_INIT_LVUP)) {
+                    p_data.flg_eventAct2 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct2,PlayerData.EVENT_ACT2_INIT_LVUP);
                         apdat_.frmTest_.Push(
                             SubForm.MakeTalkForm(84,null)
                         );
@@ -688,8 +688,8 @@ namespace data_kasa {
         public void Tenant_lvUp(ChipModel model) {
             // Capped at LV_MAX-1 (9), so extra calls at max level leave the level unchanged.
             tenant_lv = AppData.ClampMax(tenant_lv + 1,LV_MAX-1);
-            if(tenant_lv == LV_MAX - 1 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,8192)) {
-                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,8192);
+            if(tenant_lv == LV_MAX - 1 && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_LV10TENANT)) {
+                p_data.flg_eventAct3 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct3,PlayerData.EVENT_ACT3_INIT_LV10TENANT);
                 AppData.GetInstance().ExecEvent(20, AppData.GetInstance().save_.strs[0] + "\t" + parent.chip_tenant.name_);          
             }
             SetParamData();

@@ -3411,7 +3411,7 @@ public class DebugTestForm : MyFormBase
 				{
 					// Sets bit 2 of flg_eventAct before AppearFirst. While the flag is set, both
 					// run every frame.
-					p_data.flg_eventAct = kairo.unity.util.BitUtil.On(p_data.flg_eventAct, 2);
+					p_data.flg_eventAct = kairo.unity.util.BitUtil.On(p_data.flg_eventAct, PlayerData.EVENT_ACT_RIVALAPPEAR);
 					Rival.GetInstance().AppearFirst();
 				}
 			}
@@ -3445,9 +3445,9 @@ public class DebugTestForm : MyFormBase
 				if(canvas_.CheckKeyRepeat(Canvas.KEY_SELECT_R)
 				   || canvas_.CheckKeyRepeat(Canvas.KEY_DECIDE))
 				{
-					p_data.flg_game = kairo.unity.util.BitUtil.On(p_data.flg_game, 1);
-					p_data.flg_game = kairo.unity.util.BitUtil.On(p_data.flg_game, 2);
-					p_data.flg_game = kairo.unity.util.BitUtil.On(p_data.flg_game, 4);
+					p_data.flg_game = kairo.unity.util.BitUtil.On(p_data.flg_game, PlayerData.GAME_OPEN_AREAAPART);
+					p_data.flg_game = kairo.unity.util.BitUtil.On(p_data.flg_game, PlayerData.GAME_OPEN_BUYTENANT);
+					p_data.flg_game = kairo.unity.util.BitUtil.On(p_data.flg_game, PlayerData.GAME_OPEN_SALE);
 				}
 			}
 			if(select_ == 8)

@@ -664,8 +664,8 @@ public partial class SubForm : MyFormBase {
                 this.select_ = 0;
                 // Bit 65536 of flg_eventAct is set before the talk form is pushed, so the
                 // category-2 talk is shown at most once per save.
-                if (num != 0 && SubForm.buildCategory_ == 2 && !BitUtil.Check(this.p_data.flg_eventAct, 65536)) {
-                    this.p_data.flg_eventAct = BitUtil.On(this.p_data.flg_eventAct, 65536);
+                if (num != 0 && SubForm.buildCategory_ == 2 && !BitUtil.Check(this.p_data.flg_eventAct, PlayerData.EVENT_ACT_OPENMENU_SPECIAL)) {
+                    this.p_data.flg_eventAct = BitUtil.On(this.p_data.flg_eventAct, PlayerData.EVENT_ACT_OPENMENU_SPECIAL);
                     base.Push(MakeTalkForm(65, null));
                 }
                 kairo.unity.surface.TouchComponent component2 = MyFormBase.view_.GetComponent(3, 327680 | SubForm.buildCategory_);

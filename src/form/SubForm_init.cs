@@ -46,7 +46,7 @@ namespace form
 				// Menu 1 only appears once bit 1 of flg_game is set. The other flag bits below
 				// gate menus 6, 7 and 9 the same way, and their checks run in a different order
 				// from the menu numbers.
-				if (BitUtil.Check(p_data.flg_game, 1)) {
+				if (BitUtil.Check(p_data.flg_game, PlayerData.GAME_OPEN_AREAAPART)) {
 					AddMenu(1, 1);
 				}
 				AddMenu(2, 1);
@@ -56,14 +56,14 @@ namespace form
 				SetApartAreaProject_pp();
 			} else if (type_ == 5) {
 				AddMenu(15, 1);
-				if (BitUtil.Check(p_data.flg_game, 2)) {
+				if (BitUtil.Check(p_data.flg_game, PlayerData.GAME_OPEN_BUYTENANT)) {
 					AddMenu(6, 1);
 				}
-				if (BitUtil.Check(p_data.flg_game, 8)) {
+				if (BitUtil.Check(p_data.flg_game, PlayerData.GAME_OPEN_CLERK)) {
 					AddMenu(7, 1);
 				}
 				AddMenu(8, 1);
-				if (BitUtil.Check(p_data.flg_game, 4)) {
+				if (BitUtil.Check(p_data.flg_game, PlayerData.GAME_OPEN_SALE)) {
 					AddMenu(9, 1);
 				}
 			} else if (type_ == 6) {
@@ -547,7 +547,7 @@ namespace form
 								return Push(MakeDialog("雇える店員がいません。"));
 							}
 							p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct,
-									33554432);
+									PlayerData.EVENT_ACT_INIT_CLERK_SELECT);
 							Push(MakeTalkForm(TYPE_EVENT_NEWREGULAR,
 									clerk_v.Size().ToString()));
 						} else {

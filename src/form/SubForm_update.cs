@@ -131,9 +131,9 @@ namespace form {
 						
 						// Bit 2 of flg_eventAct marks a one-time intro talk. It is set before the
 						// push so the talk is shown only on the first visit.
-						if(!BitUtil.Check(p_data.flg_eventAct, (1<<2)))
+						if(!BitUtil.Check(p_data.flg_eventAct, PlayerData.EVENT_ACT_INIT_BUILD))
 						{
-							p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, (1<<2));
+							p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, PlayerData.EVENT_ACT_INIT_BUILD);
 							base.Push(MakeTalkForm(TYPE_CUSTOMER_LIST, null));
 						}
 						
@@ -248,9 +248,9 @@ namespace form {
 						
 						// Bit 18 of flg_eventAct gates a one-time talk. Bit 4 of flg_newMark is
 						// cleared whether or not the talk is shown.
-						if(!BitUtil.Check(p_data.flg_eventAct,1<<18))
+						if(!BitUtil.Check(p_data.flg_eventAct,PlayerData.EVENT_ACT_INIT_SALE))
 						{
-							p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct,1<<18);
+							p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct,PlayerData.EVENT_ACT_INIT_SALE);
 							apdat_.frmTest_.Push(MakeTalkForm(TYPE_CLERK_SELECT_INFO, null));
 						}
 						
@@ -786,9 +786,9 @@ namespace form {
 						scrollValue_ = 0;
 						select_ = 0;
 						
-						if(buildCategory_ == 2 && !BitUtil.Check(p_data.flg_eventAct, 1<<16))
+						if(buildCategory_ == 2 && !BitUtil.Check(p_data.flg_eventAct, PlayerData.EVENT_ACT_OPENMENU_SPECIAL))
 						{
-							p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, 1<<16);
+							p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, PlayerData.EVENT_ACT_OPENMENU_SPECIAL);
 							base.Push(MakeTalkForm(TYPE_AREA_RIVAL_INFO, null));
 						}
 					}
@@ -834,9 +834,9 @@ namespace form {
 							{
 								formMan_.ChangeCurrentForm(apdat_.frmTest_);
 								
-								if(!BitUtil.Check(p_data.flg_eventAct2, 1<<24))
+								if(!BitUtil.Check(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_CHANGE_T))
 								{
-									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 1<<24);
+									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_CHANGE_T);
 									SubForm talk = MakeTalkForm(126, null);
 									apdat_.frmTest_.Push(talk);
 								}
@@ -866,17 +866,17 @@ namespace form {
 								
 								if(model.category_ == 0 && model.kind_ == 5)
 								{
-									if(!BitUtil.Check(p_data.flg_eventAct, 1<<4))
+									if(!BitUtil.Check(p_data.flg_eventAct, PlayerData.EVENT_ACT_INIT_BUILDEQUIP))
 									{
-										p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, 1<<4);
+										p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, PlayerData.EVENT_ACT_INIT_BUILDEQUIP);
 										apdat_.frmTest_.Push(MakeTalkForm(TYPE_CUSTOMER_REGULAR_INFO, null));
 									}
 								}
 								else if(model.category_ == 0 && (model.type_ == 2 || model.type_ == 3))
 								{
-									if(!BitUtil.Check(p_data.flg_eventAct, 1<<3))
+									if(!BitUtil.Check(p_data.flg_eventAct, PlayerData.EVENT_ACT_INIT_BUILDSTEP))
 									{
-										p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, 1<<3);
+										p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, PlayerData.EVENT_ACT_INIT_BUILDSTEP);
 										apdat_.frmTest_.Push(MakeTalkForm(TYPE_CUSTOMER_APART_LIST, null));
 									}
 								}

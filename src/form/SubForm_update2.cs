@@ -642,8 +642,8 @@ namespace form {
 						//失敗時だけ
 						else {
 							//情報提供
-							if (!BitUtil.Check(p_data.flg_eventAct2, 0x02)) {
-								p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x02);
+							if (!BitUtil.Check(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_INIT_FALSE_SERVICE)) {
+								p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_INIT_FALSE_SERVICE);
 								this.Push(MakeTalkForm(TYPE_MONTH_RANKUP));
 							}
 						}
@@ -1276,8 +1276,8 @@ namespace form {
 						}
 					}
 					//フラグON
-					if (!is_clerkSet && !BitUtil.Check(p_data.flg_eventAct, 0x400000)) {
-						p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, 0x400000);
+					if (!is_clerkSet && !BitUtil.Check(p_data.flg_eventAct, PlayerData.EVENT_ACT_NOCLERK)) {
+						p_data.flg_eventAct = BitUtil.On(p_data.flg_eventAct, PlayerData.EVENT_ACT_NOCLERK);
 						//情報提供
 						apdat_.frmTest_.Push(MakeTalkForm(TYPE_SALE_RESULT_RANKUP));
 					}
@@ -1315,8 +1315,8 @@ namespace form {
 						string gold_str = "";
 						gold_str = YEN("万円",gold);
 						//メッセージ表示
-						if (!BitUtil.Check(p_data.flg_eventAct2, 0x00010000)) {
-							p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x00010000);
+						if (!BitUtil.Check(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_INIT_RANKING)) {
+							p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_INIT_RANKING);
 							this.Push(MakeTalkForm(115, p_data.now_departRank +"\t"+ gold_str));
 						}
 						else {
@@ -1334,8 +1334,8 @@ namespace form {
 						int goal_older = apdat_.ranking_eva[beforRank].goal_older;
 						
 						//１位なら
-						if (p_data.now_departRank == 1 && !BitUtil.Check(p_data.flg_eventAct3, 0x400000)) {
-							p_data.flg_eventAct3 = BitUtil.On(p_data.flg_eventAct3, 0x400000);
+						if (p_data.now_departRank == 1 && !BitUtil.Check(p_data.flg_eventAct3, PlayerData.EVENT_ACT3_RANKING1)) {
+							p_data.flg_eventAct3 = BitUtil.On(p_data.flg_eventAct3, PlayerData.EVENT_ACT3_RANKING1);
 							apdat_.ExecEvent(TYPE_TENANT_INFO,apdat_.save_.strs[0]);
 
 							p_data.DiscoverTenant(apdat_.chipModels_K_[85]);
@@ -1592,8 +1592,8 @@ namespace form {
 							//boon要素追加
 							PlayerData.now_FNum += 4;
 							//売上ランキングアンロック
-							if (!BitUtil.Check(p_data.flg_game, 0x0008)) {
-								p_data.flg_game = BitUtil.On(p_data.flg_game, 0x0008);
+							if (!BitUtil.Check(p_data.flg_game, PlayerData.GAME_OPEN_CLERK)) {
+								p_data.flg_game = BitUtil.On(p_data.flg_game, PlayerData.GAME_OPEN_CLERK);
 								apdat_.frmTest_.Regist_topHelp("ﾒﾆｭｰ｢店員変更｣が追加されました", 60);
 								p_data.flg_newMark = BitUtil.On(p_data.flg_newMark, 0x04);
 								this.Push(MakeTalkForm(125));
@@ -1693,8 +1693,8 @@ namespace form {
 						if (customer_select.regularBonus_id_ != 0) {
 							if (customer_select.regularBonus_id_ == 1) { //他部活情報獲得
 								//情報提供
-								if (!BitUtil.Check(p_data.flg_eventAct2, 0x00200000)) {
-									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x00200000);
+								if (!BitUtil.Check(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_RBONUS_TENANT)) {
+									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_RBONUS_TENANT);
 									SubForm new_sub = MakeTalkForm(123);
 									this.Push(new_sub);
 									new_sub.humanCharaIndex_ = customer_select.id_;
@@ -1702,8 +1702,8 @@ namespace form {
       						}
 							else if (customer_select.regularBonus_id_ == 2) { //客情報獲得
 								//情報提供
-								if (!BitUtil.Check(p_data.flg_eventAct2, 0x00040000)) {
-									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x00040000);
+								if (!BitUtil.Check(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_RBONUS_FREND)) {
+									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_RBONUS_FREND);
 									// The talk for bonus 2 is shown only when value2_ is a valid
 									// chip model index.
 									if (value2_ >= 0 && (value2_ < apdat_.chipModels_K_.Length)) {
@@ -1715,8 +1715,8 @@ namespace form {
 							}
 							else if (customer_select.regularBonus_id_ == 3) { //ハート獲得
 								//情報提供
-								if (!BitUtil.Check(p_data.flg_eventAct2, 0x00100000)) {
-									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x00100000);
+								if (!BitUtil.Check(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_RBONUS_HEART)) {
+									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_RBONUS_HEART);
 									SubForm new_sub = MakeTalkForm(122);
 									this.Push(new_sub);
 									new_sub.humanCharaIndex_ = customer_select.id_;
@@ -1724,8 +1724,8 @@ namespace form {
 							}
 							else if (customer_select.regularBonus_id_ == 6) { //追加売上
 								//情報提供
-								if (!BitUtil.Check(p_data.flg_eventAct2, 0x00080000)) {
-									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, 0x00080000);
+								if (!BitUtil.Check(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_RBONUS_MONEY)) {
+									p_data.flg_eventAct2 = BitUtil.On(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_RBONUS_MONEY);
 									SubForm new_sub = MakeTalkForm(121);
 									this.Push(new_sub);
 									new_sub.humanCharaIndex_ = customer_select.id_;

@@ -2975,8 +2975,8 @@ namespace game_kasa {
                     AddCommandMoveImpossibleGround(address_x, address_y, eva_speed);
                     Regist_fukidashi2(41, 5);
 
-                    if (!kairo.unity.util.BitUtil.Check(data_kasa.PlayerData.GetInstance().flg_eventAct, 512)) {
-                        data_kasa.PlayerData.GetInstance().flg_eventAct = kairo.unity.util.BitUtil.On(data_kasa.PlayerData.GetInstance().flg_eventAct, 512);
+                    if (!kairo.unity.util.BitUtil.Check(data_kasa.PlayerData.GetInstance().flg_eventAct, data_kasa.PlayerData.EVENT_ACT_INIT_NONROUTE_GROUND)) {
+                        data_kasa.PlayerData.GetInstance().flg_eventAct = kairo.unity.util.BitUtil.On(data_kasa.PlayerData.GetInstance().flg_eventAct, data_kasa.PlayerData.EVENT_ACT_INIT_NONROUTE_GROUND);
                         apdat_.frmTest_.Push(form.SubForm.MakeTalkForm(57, null));
                     }
                 } else {

@@ -975,8 +975,8 @@ namespace game_kasa {
         /// guarded by bit 4 of flg_eventAct2.
         /// </summary>
         public void SetUnderExplain(string reason){
-            if(reason.Equals("領域外です") && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct2, 4) ){
-                p_data.flg_eventAct2 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct2, 4);
+            if(reason.Equals("領域外です") && !kairo.unity.util.BitUtil.Check(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_INIT_SELECT_OUT) ){
+                p_data.flg_eventAct2 = kairo.unity.util.BitUtil.On(p_data.flg_eventAct2, PlayerData.EVENT_ACT2_INIT_SELECT_OUT);
                 apdat_.frmTest_.Push(SubForm.MakeTalkForm(83,null));
             }
             underExplain_str = reason;
