@@ -173,9 +173,9 @@ namespace form
 				bool bNEW = false;
 				// The NEW badge shows when any ordinary model in the order list, skipping types 2
 				// to 5 and id 0, has no tenant in the store yet.
-				for (int i = 0; i < ((java.util.Vector<object>) p_data.getModelOrder_v).Size(); i++)
+				for (int i = 0; i < p_data.getModelOrder_v.Size(); i++)
 				{
-					java.lang.JInteger jInteger = (java.lang.JInteger) ((java.util.Vector<object>) p_data.getModelOrder_v).ElementAt(i);
+					java.lang.JInteger jInteger = (java.lang.JInteger) p_data.getModelOrder_v.ElementAt(i);
 					data_kasa.ChipModel chipModel = apdat_.chipModels_K_[jInteger.IntValue()];
 					if (chipModel.type_ == 2 || chipModel.type_ == 3 || chipModel.type_ == 4 || chipModel.type_ == 5)
 					{
@@ -903,9 +903,9 @@ namespace form
 					bool isNew = false;
 					// The NEW test here is the same one used for the menu, limited to models in
 					// this tab's category.
-					for (int k = 0; k < ((java.util.Vector<object>) p_data.getModelOrder_v).Size(); k++)
+					for (int k = 0; k < p_data.getModelOrder_v.Size(); k++)
 					{
-						java.lang.JInteger jInteger = (java.lang.JInteger) ((java.util.Vector<object>) p_data.getModelOrder_v).ElementAt(k);
+						java.lang.JInteger jInteger = (java.lang.JInteger) p_data.getModelOrder_v.ElementAt(k);
 						data_kasa.ChipModel chipModel = apdat_.chipModels_K_[jInteger.IntValue()];
 						if (chipModel.category_ != i)
 						{

@@ -29,8 +29,8 @@ namespace form {
 				//[変]表示数
 				int list_size = 3;
 				int disp_num = 4;
-				if (((Vector<object>)model_v).Size ()-1 > list_size) {
-					list_size = ((Vector<object>)model_v).Size ()-1;
+				if (model_v.Size ()-1 > list_size) {
+					list_size = model_v.Size ()-1;
 				}
 				
 				//----------------------------
@@ -94,8 +94,8 @@ namespace form {
 				//---決定ボタン
 				if (canvas_.CheckKeyPulse(BUTTON_PUSH) || (Config.DEBUG_CMD && canvas_.CheckKeyState(BUTTON_MENU))) { //買い物！
 					//見つかってないかﾁｪｯｸ
-					if (select_ < ((Vector<object>)model_v).Size()) {
-						data_kasa.ChipModel chip_model = (data_kasa.ChipModel)((Vector<object>)model_v).ElementAt(select_);
+					if (select_ < model_v.Size()) {
+						data_kasa.ChipModel chip_model = (data_kasa.ChipModel)model_v.ElementAt(select_);
 						
 						//すでに共同店舗を購入しているかチェック
 						bool is_shareBlock = false;
@@ -119,10 +119,10 @@ namespace form {
 								// call.
 								SubForm new_sub = new SubForm(TYPE_DEPART_POLICY_EVENT_T, chip_model.id_);
 								this.Push(new_sub);
-								((Vector<object>)model_v).RemoveElement(chip_model);       //リストから商品削除
+								model_v.RemoveElement(chip_model);       //リストから商品削除
 								
 								//終了判定---------
-								if (((Vector<object>)model_v).Size () == 0) {
+								if (model_v.Size () == 0) {
 									this.Push(MakeTalkForm(10)); //終了
 									return Pop();
 								}
@@ -136,10 +136,10 @@ namespace form {
 							// and only when the balance covers the price.
 							p_data.SubHeart(chip_model.buy_price_);
 							
-							((Vector<object>)model_v).RemoveElement(chip_model);       //リストから商品削除
+							model_v.RemoveElement(chip_model);       //リストから商品削除
 							
 							//終了判定---------
-							if (((Vector<object>)model_v).Size () == 0) {
+							if (model_v.Size () == 0) {
 								this.Push(MakeTalkForm(10)); //終了
 								return Pop();
 							}
@@ -166,8 +166,8 @@ namespace form {
 				//---詳細ボタンキー
 				else if (apdat_.IsPushSoftLabel(TYPE_CUSTOMER_REGULAR_INFO)) {
 					//見つかってないかﾁｪｯｸ
-					if (select_ < ((Vector<object>)model_v).Size()) {
-						data_kasa.ChipModel chip_model = (data_kasa.ChipModel)((Vector<object>)model_v).ElementAt(select_);
+					if (select_ < model_v.Size()) {
+						data_kasa.ChipModel chip_model = (data_kasa.ChipModel)model_v.ElementAt(select_);
 						
 						//----詳細閲覧へ
 						return this.Push(new SubForm(TYPE_TENANT_INFO_BUILD,chip_model.id_)); 
@@ -201,11 +201,11 @@ namespace form {
 				// list_size is the last usable index, set to the list length minus one. The second
 				// check lowers it when the list is shorter than buy_limit. With 3 floors,
 				// list_size is 2.
-				if ((((Vector<object>)service_v).Size ()-1 > (buy_limit-1))) {
-					list_size = ((Vector<object>)service_v).Size ()-1;
+				if ((service_v.Size ()-1 > (buy_limit-1))) {
+					list_size = service_v.Size ()-1;
 				}
-				if ((((Vector<object>)service_v).Size()-1 < (buy_limit-1))) {
-					list_size = ((Vector<object>)service_v).Size()-1;
+				if ((service_v.Size()-1 < (buy_limit-1))) {
+					list_size = service_v.Size()-1;
 				}
 				
 				//----------------------------
@@ -241,8 +241,8 @@ namespace form {
 				//---決定ボタン
 				if (canvas_.CheckKeyPulse(BUTTON_PUSH) || (Config.DEBUG_CMD && canvas_.CheckKeyState(BUTTON_MENU))) { //買い物！
 					//見つかってないかﾁｪｯｸ
-					if (select_ < ((Vector<object>)service_v).Size()) {
-						SpFloor sp_floor = (SpFloor)((Vector<object>)service_v).ElementAt(select_);
+					if (select_ < service_v.Size()) {
+						SpFloor sp_floor = (SpFloor)service_v.ElementAt(select_);
 						//お金あるかチェック
 						if (apdat_.save_.lngs[0] >= sp_floor.buy_price_) {
 							// The cursor goes back to the top because the chosen entry is removed
@@ -265,10 +265,10 @@ namespace form {
 							apdat_.SubMoney(sp_floor.buy_price_);
 							// The price is recorded as an expense in report category 4.
 							p_data.AddReportMonthMinus(sp_floor.buy_price_, 4, false);
-							((Vector<object>)service_v).RemoveElement(sp_floor);       //リストから商品削除
+							service_v.RemoveElement(sp_floor);       //リストから商品削除
 							
 							//終了判定---------
-							if (((Vector<object>)service_v).Size () == 0) {
+							if (service_v.Size () == 0) {
 								this.Push(MakeTalkForm(10)); //終了
 								return Pop();
 							}
@@ -303,8 +303,8 @@ namespace form {
 				// list_size is at least disp_num-1, so the cursor can range over a full page even
 				// when fewer items are held.
 				int list_size = disp_num - 1;
-				if (((Vector<object>)service_v).Size ()-1 > list_size) {
-					list_size = ((Vector<object>)service_v).Size ()-1;
+				if (service_v.Size ()-1 > list_size) {
+					list_size = service_v.Size ()-1;
 				}
 				
 				//----------------------------
@@ -360,17 +360,17 @@ namespace form {
 				//---売却ボタン
 				if (canvas_.CheckKeyPulse(BUTTON_PUSH) || (Config.DEBUG_CMD && canvas_.CheckKeyState(BUTTON_MENU))) { 
 					//見つかってないかﾁｪｯｸ
-					if (((select_ < ((Vector<object>)service_v).Size())) && ((select_ < ((Vector<object>)service_v).Size()))) {
-						Service service = (Service)((Vector<object>)service_v).ElementAt(select_);
+					if (((select_ < service_v.Size())) && ((select_ < service_v.Size()))) {
+						Service service = (Service)service_v.ElementAt(select_);
 						//ダイアログ
 						string str = StringUtil.Replace(LT("<0>を売却しました"),java.lang.JString.ValueOf(service.name_));
 						this.Push(MakeDialog(str));
 						//処理
 						p_data.item_numHave[service.id_] --;
 						if (p_data.item_numHave[service.id_] <= 0) {
-							((Vector<object>)service_v).RemoveElement(service);       //リストから商品削除
+							service_v.RemoveElement(service);       //リストから商品削除
 							//終了判定---------
-							if (((Vector<object>)service_v).Size () == 0) {
+							if (service_v.Size () == 0) {
 								// If nothing is left to sell, the window closes with a notice.
 								this.Push(MakeDialog("所持ｽｷﾙがありません"));
 								//終了---------
@@ -383,8 +383,8 @@ namespace form {
 				//---詳細ボタンキー
 				else if (apdat_.IsPushSoftLabel(TYPE_CUSTOMER_APART_LIST)) {
 					//見つかってないかﾁｪｯｸ
-					if (select_ < ((Vector<object>)service_v).Size()) {
-						Service service = (Service)((Vector<object>)service_v).ElementAt(select_);
+					if (select_ < service_v.Size()) {
+						Service service = (Service)service_v.ElementAt(select_);
 						return fm.Push(MakeDialog(service.explain_));
 					}
 				}
@@ -670,8 +670,8 @@ namespace form {
 				// Customers are laid out in two columns. now_cnt is the last index and is kept at
 				// 7 or more.
 				int now_cnt = 7;
-				if (((Vector<object>)customer_v).Size ()-1 > now_cnt) {
-					now_cnt = ((Vector<object>)customer_v).Size ()-1;
+				if (customer_v.Size ()-1 > now_cnt) {
+					now_cnt = customer_v.Size ()-1;
 				}
 				// now_cnt is forced odd so that the last row has two cells. With 9 customers, 8
 				// becomes 9.
@@ -737,8 +737,8 @@ namespace form {
 				
 				//---もどる---
 				if (canvas_.CheckKeyPulse(BUTTON_PUSH) || (Config.DEBUG_CMD && canvas_.CheckKeyState(BUTTON_MENU))) {
-					if (select_ < ((Vector<object>)customer_v).Size()) {
-						data_kasa.Customer customer = (data_kasa.Customer)((Vector<object>)customer_v).ElementAt(select_);
+					if (select_ < customer_v.Size()) {
+						data_kasa.Customer customer = (data_kasa.Customer)customer_v.ElementAt(select_);
 						
 						//売上ランキング画面なら
 						if (page_ == 0) {
@@ -793,8 +793,8 @@ namespace form {
 				this.frame_ = (frame_+ 1)%(int.MaxValue);
 				//[処理]
 				int now_cnt = 7;
-				if (((Vector<object>)customer_v).Size ()-1 > now_cnt) {
-					now_cnt = ((Vector<object>)customer_v).Size ()-1;
+				if (customer_v.Size ()-1 > now_cnt) {
+					now_cnt = customer_v.Size ()-1;
 				}
 				if (now_cnt%2 == 0) {
 					now_cnt ++;
@@ -845,8 +845,8 @@ namespace form {
 
 				//---もどる---
 				if (canvas_.CheckKeyPulse(BUTTON_PUSH) || (Config.DEBUG_CMD && canvas_.CheckKeyState(BUTTON_MENU))) {
-					if (select_ < ((Vector<object>)customer_v).Size()) {
-						customer_select = (data_kasa.Customer)((Vector<object>)customer_v).ElementAt(select_);
+					if (select_ < customer_v.Size()) {
+						customer_select = (data_kasa.Customer)customer_v.ElementAt(select_);
 						
 						if (customer_select.regular_info == 1) {
 							return this.Push(new SubForm(TYPE_CUSTOMER_REGULAR_INFO, customer_select.id_));
@@ -949,7 +949,7 @@ namespace form {
 				frame2_ = (frame2_ + 1) % (int.MaxValue);
 				
 				//---評価じに行われる処理条件
-				data_kasa.ApartProject2 proj = (data_kasa.ApartProject2)((Vector<object>)apdat_.apart_area[page_].task_data).ElementAt(apdat_.apart_area[page_].task_index);
+				data_kasa.ApartProject2 proj = (data_kasa.ApartProject2)apdat_.apart_area[page_].task_data.ElementAt(apdat_.apart_area[page_].task_index);
 				
 				err_line = 101;
 				//----------------------------
@@ -1061,7 +1061,7 @@ namespace form {
 							}
 							//-すでに開発中
 							else if (doing_project_index != -1) {
-								data_kasa.ApartProject2 do_proj = (data_kasa.ApartProject2)((Vector<object>)apdat_.apart_area[doing_project_index].task_data).ElementAt(apdat_.apart_area[doing_project_index].task_index);
+								data_kasa.ApartProject2 do_proj = (data_kasa.ApartProject2)apdat_.apart_area[doing_project_index].task_data.ElementAt(apdat_.apart_area[doing_project_index].task_index);
 								//表示地域と同じかで、文書変更
 								if (doing_project_index == page_) {
 									return this.Push(MakeTalkForm(TYPE_SERVICE_ONOFF, do_proj.name_));
@@ -1473,16 +1473,16 @@ namespace form {
 				//---左へ
 				if (canvas_.CheckKeyRepeat(BUTTON_LEFT)) {
 					// Wraps over the hireable clerks, with the list size as the modulus.
-					select_ = ((select_ - 1 + ((Vector<object>)clerk_v).Size()) % ((Vector<object>)clerk_v).Size());
+					select_ = ((select_ - 1 + clerk_v.Size()) % clerk_v.Size());
 				}
 				//---右へ
 				if (canvas_.CheckKeyRepeat(BUTTON_RIGHT)) {
-					select_ = ((select_ + 1) % ((Vector<object>)clerk_v).Size());
+					select_ = ((select_ + 1) % clerk_v.Size());
 				}
 
 				//---もどる--- 
 				if (canvas_.CheckKeyPulse(BUTTON_PUSH) || (Config.DEBUG_CMD && canvas_.CheckKeyState(BUTTON_MENU))) {
-                    Clerk clerk = (Clerk)((Vector<object>)clerk_v).ElementAt(select_);
+                    Clerk clerk = (Clerk)clerk_v.ElementAt(select_);
 					if (apdat_.save_.lngs[0] >= clerk.contract_) {
 						//---雇用してインスタンスを置く
 						apdat_.SubMoney(clerk.contract_);

@@ -1,24 +1,23 @@
-// Stand-in for java.util.Vector: a growable list of objects. The callers use it both as
-// Vector and as Vector<object>; Vector is the Vector<object> of plain objects.
+// Stand-in for java.util.Vector: a growable list of objects.
 using System.Collections.Generic;
 
 namespace java.util
 {
-    public class Vector<T>
+    public class Vector
     {
-        private readonly List<T> items_ = new List<T>();
+        private readonly List<object> items_ = new List<object>();
 
         public int Size()
         {
             return items_.Count;
         }
 
-        public T ElementAt(int index)
+        public object ElementAt(int index)
         {
             return items_[index];
         }
 
-        public T FirstElement()
+        public object FirstElement()
         {
             if (items_.Count == 0)
             {
@@ -27,23 +26,23 @@ namespace java.util
             return items_[0];
         }
 
-        public void AddElement(T obj)
+        public void AddElement(object obj)
         {
             items_.Add(obj);
         }
 
-        public void InsertElementAt(T obj, int index)
+        public void InsertElementAt(object obj, int index)
         {
             items_.Insert(index, obj);
         }
 
-        public void SetElementAt(T obj, int index)
+        public void SetElementAt(object obj, int index)
         {
             items_[index] = obj;
         }
 
         /// <summary>Index of the first element that Equals obj, or -1.</summary>
-        public int IndexOf(T obj)
+        public int IndexOf(object obj)
         {
             return items_.IndexOf(obj);
         }
@@ -54,7 +53,7 @@ namespace java.util
         }
 
         /// <summary>Removes the first element that Equals obj; false when there is none.</summary>
-        public bool RemoveElement(T obj)
+        public bool RemoveElement(object obj)
         {
             return items_.Remove(obj);
         }
@@ -63,9 +62,5 @@ namespace java.util
         {
             items_.Clear();
         }
-    }
-
-    public class Vector : Vector<object>
-    {
     }
 }
