@@ -498,29 +498,29 @@ namespace game_kasa {
     /// is found, or later searches would see stale edges.
     /// </summary>
     public java.util.Vector GetMoveRouteDataGo(int startPoint_address_x, int startPoint_address_y, data_kasa.Tenant[] going_tenant, int tenantNum, Human_K human_k) {
-      MovePoint movePoint = null;
+      MovePoint startPoint = null;
       java.util.Vector node = TempNode.GetInstance().node;
-      java.util.Vector movePoint2 = null;
-      movePoint2 = this.GetMovePoint(startPoint_address_x, startPoint_address_y);
+      java.util.Vector startFloorPoints = null;
+      startFloorPoints = this.GetMovePoint(startPoint_address_x, startPoint_address_y);
       // With no move point reachable on this floor, only tenants on the same floor are tried,
       // through a direct two-node graph.
-      if (movePoint2.Size() == 0) {
-        movePoint = new MovePoint(startPoint_address_x, startPoint_address_y);
+      if (startFloorPoints.Size() == 0) {
+        startPoint = new MovePoint(startPoint_address_x, startPoint_address_y);
         for (int i = 0; i < tenantNum; ++i) {
           data_kasa.Tenant tenant = going_tenant[i];
           if (tenant.floor != startPoint_address_y) {
             continue;
           }
-          MovePoint movePoint3 = new MovePoint(tenant.house_number, tenant.floor);
-          movePoint3.edges_to.AddElement(movePoint);
-          movePoint3.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint3.address[0], movePoint.address[0])));
-          movePoint.edges_to.AddElement(movePoint3);
-          movePoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint3.address[0], movePoint.address[0])));
-          node.AddElement(movePoint);
-          node.AddElement(movePoint3);
-          java.util.Vector routeData = TempNode.GetInstance().GetRouteData(movePoint, movePoint3);
-          node.RemoveElement(movePoint);
-          node.RemoveElement(movePoint3);
+          MovePoint tenantPoint = new MovePoint(tenant.house_number, tenant.floor);
+          tenantPoint.edges_to.AddElement(startPoint);
+          tenantPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(tenantPoint.address[0], startPoint.address[0])));
+          startPoint.edges_to.AddElement(tenantPoint);
+          startPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(tenantPoint.address[0], startPoint.address[0])));
+          node.AddElement(startPoint);
+          node.AddElement(tenantPoint);
+          java.util.Vector routeData = TempNode.GetInstance().GetRouteData(startPoint, tenantPoint);
+          node.RemoveElement(startPoint);
+          node.RemoveElement(tenantPoint);
           if (routeData != null) {
             // hashigo_useCommonFlor counts consecutive visits that stay on the same floor. A floor
             // change resets it to 0.
@@ -534,42 +534,42 @@ namespace game_kasa {
         }
         return null;
       }
-      movePoint = new MovePoint(startPoint_address_x, startPoint_address_y);
-      for (int j = 0; j < movePoint2.Size(); ++j) {
-        MovePoint movePoint4 = (MovePoint)movePoint2.ElementAt(j);
-        movePoint.edges_to.AddElement(movePoint4);
-        movePoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint.address[0], movePoint4.address[0])));
-        movePoint4.edges_to.AddElement(movePoint);
-        movePoint4.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint.address[0], movePoint4.address[0])));
+      startPoint = new MovePoint(startPoint_address_x, startPoint_address_y);
+      for (int j = 0; j < startFloorPoints.Size(); ++j) {
+        MovePoint startFloorPoint = (MovePoint)startFloorPoints.ElementAt(j);
+        startPoint.edges_to.AddElement(startFloorPoint);
+        startPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(startPoint.address[0], startFloorPoint.address[0])));
+        startFloorPoint.edges_to.AddElement(startPoint);
+        startFloorPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(startPoint.address[0], startFloorPoint.address[0])));
       }
-      MovePoint movePoint5 = null;
-      int num2 = 0;
+      MovePoint floorPoint = null;
+      int edgeIndex = 0;
       for (int k = 0; k < tenantNum; ++k) {
         data_kasa.Tenant tenant2 = going_tenant[k];
         // A tenant reachable along the same floor is linked straight to the start point. Any other
         // tenant is reached through its own floor's move points.
         if (this.ChConnectRoad(startPoint_address_x, startPoint_address_y, tenant2.house_number, tenant2.floor)) {
-          MovePoint movePoint6 = new MovePoint(tenant2.house_number, tenant2.floor);
-          movePoint6.edges_to.AddElement(movePoint);
-          movePoint6.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint6.address[0], movePoint.address[0])));
-          movePoint.edges_to.AddElement(movePoint6);
-          movePoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint6.address[0], movePoint.address[0])));
-          node.AddElement(movePoint);
-          node.AddElement(movePoint6);
-          java.util.Vector routeData2 = TempNode.GetInstance().GetRouteData(movePoint, movePoint6);
-          node.RemoveElement(movePoint);
-          node.RemoveElement(movePoint6);
+          MovePoint tenantPoint = new MovePoint(tenant2.house_number, tenant2.floor);
+          tenantPoint.edges_to.AddElement(startPoint);
+          tenantPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(tenantPoint.address[0], startPoint.address[0])));
+          startPoint.edges_to.AddElement(tenantPoint);
+          startPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(tenantPoint.address[0], startPoint.address[0])));
+          node.AddElement(startPoint);
+          node.AddElement(tenantPoint);
+          java.util.Vector routeData2 = TempNode.GetInstance().GetRouteData(startPoint, tenantPoint);
+          node.RemoveElement(startPoint);
+          node.RemoveElement(tenantPoint);
           if (routeData2 != null) {
             // Removes the start point's back-edges from the floor points before returning the
             // route.
-            for (int l = 0; l < movePoint2.Size(); ++l) {
-              movePoint5 = (MovePoint)movePoint2.ElementAt(l);
-              num2 = movePoint5.edges_to.IndexOf(movePoint);
-              if ((num2 == -1)) {
+            for (int l = 0; l < startFloorPoints.Size(); ++l) {
+              floorPoint = (MovePoint)startFloorPoints.ElementAt(l);
+              edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
+              if ((edgeIndex == -1)) {
                 continue;
               }
-              movePoint5.edges_to.RemoveElementAt(num2);
-              movePoint5.edges_cost.RemoveElementAt(num2);
+              floorPoint.edges_to.RemoveElementAt(edgeIndex);
+              floorPoint.edges_cost.RemoveElementAt(edgeIndex);
             }
             if ((human_k.address[1] == tenant2.floor)) {
               human_k.hashigo_useCommonFlor++;
@@ -579,44 +579,44 @@ namespace game_kasa {
             return routeData2;
           }
         } else {
-          java.util.Vector movePoint7 = this.GetMovePoint(tenant2.house_number, tenant2.floor);
-          if (movePoint7.Size() == 0) {
+          java.util.Vector goalFloorPoints = this.GetMovePoint(tenant2.house_number, tenant2.floor);
+          if (goalFloorPoints.Size() == 0) {
             continue;
           }
-          MovePoint movePoint8 = new MovePoint(tenant2.house_number, tenant2.floor);
-          for (int m = 0; m < movePoint7.Size(); ++m) {
-            movePoint5 = (MovePoint)movePoint7.ElementAt(m);
-            movePoint8.edges_to.AddElement(movePoint5);
-            movePoint8.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint8.address[0], movePoint5.address[0])));
-            movePoint5.edges_to.AddElement(movePoint8);
-            movePoint5.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint8.address[0], movePoint5.address[0])));
+          MovePoint goalPoint = new MovePoint(tenant2.house_number, tenant2.floor);
+          for (int m = 0; m < goalFloorPoints.Size(); ++m) {
+            floorPoint = (MovePoint)goalFloorPoints.ElementAt(m);
+            goalPoint.edges_to.AddElement(floorPoint);
+            goalPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(goalPoint.address[0], floorPoint.address[0])));
+            floorPoint.edges_to.AddElement(goalPoint);
+            floorPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(goalPoint.address[0], floorPoint.address[0])));
           }
-          node.AddElement(movePoint);
-          node.AddElement(movePoint8);
-          java.util.Vector routeData3 = TempNode.GetInstance().GetRouteData(movePoint, movePoint8);
+          node.AddElement(startPoint);
+          node.AddElement(goalPoint);
+          java.util.Vector routeData3 = TempNode.GetInstance().GetRouteData(startPoint, goalPoint);
           if (routeData3 != null) {
-            for (int n = 0; n < movePoint2.Size(); ++n) {
-              movePoint5 = (MovePoint)movePoint2.ElementAt(n);
-              num2 = movePoint5.edges_to.IndexOf(movePoint);
-              if ((num2 == -1)) {
+            for (int n = 0; n < startFloorPoints.Size(); ++n) {
+              floorPoint = (MovePoint)startFloorPoints.ElementAt(n);
+              edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
+              if ((edgeIndex == -1)) {
                 continue;
               }
-              movePoint5.edges_to.RemoveElementAt(num2);
-              movePoint5.edges_cost.RemoveElementAt(num2);
+              floorPoint.edges_to.RemoveElementAt(edgeIndex);
+              floorPoint.edges_cost.RemoveElementAt(edgeIndex);
             }
           }
           // The goal point's back-edges are always removed, whether or not a route was found.
-          for (int i2 = 0; i2 < movePoint7.Size(); ++i2) {
-            movePoint5 = (MovePoint)movePoint7.ElementAt(i2);
-            num2 = movePoint5.edges_to.IndexOf(movePoint8);
-            if ((num2 == -1)) {
+          for (int i2 = 0; i2 < goalFloorPoints.Size(); ++i2) {
+            floorPoint = (MovePoint)goalFloorPoints.ElementAt(i2);
+            edgeIndex = floorPoint.edges_to.IndexOf(goalPoint);
+            if ((edgeIndex == -1)) {
               continue;
             }
-            movePoint5.edges_to.RemoveElementAt(num2);
-            movePoint5.edges_cost.RemoveElementAt(num2);
+            floorPoint.edges_to.RemoveElementAt(edgeIndex);
+            floorPoint.edges_cost.RemoveElementAt(edgeIndex);
           }
-          node.RemoveElement(movePoint);
-          node.RemoveElement(movePoint8);
+          node.RemoveElement(startPoint);
+          node.RemoveElement(goalPoint);
           if (routeData3 != null) {
             if ((human_k.address[1] == tenant2.floor)) {
               human_k.hashigo_useCommonFlor++;
@@ -627,14 +627,14 @@ namespace game_kasa {
           }
         }
       }
-      for (int i3 = 0; i3 < movePoint2.Size(); ++i3) {
-        movePoint5 = (MovePoint)movePoint2.ElementAt(i3);
-        num2 = movePoint5.edges_to.IndexOf(movePoint);
-        if ((num2 == -1)) {
+      for (int i3 = 0; i3 < startFloorPoints.Size(); ++i3) {
+        floorPoint = (MovePoint)startFloorPoints.ElementAt(i3);
+        edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
+        if ((edgeIndex == -1)) {
           continue;
         }
-        movePoint5.edges_to.RemoveElementAt(num2);
-        movePoint5.edges_cost.RemoveElementAt(num2);
+        floorPoint.edges_to.RemoveElementAt(edgeIndex);
+        floorPoint.edges_cost.RemoveElementAt(edgeIndex);
       }
       return null;
     }
@@ -645,28 +645,28 @@ namespace game_kasa {
     /// </summary>
     public java.util.Vector GetMoveRouteData(int startPoint_address_x, int startPoint_address_y, int goalPoint_floor, int route_mode) {
       java.util.Vector going_tenant = null;
-      MovePoint movePoint = null;
+      MovePoint startPoint = null;
       java.util.Vector node = TempNode.GetInstance().node;
-      java.util.Vector movePoint2 = null;
+      java.util.Vector startFloorPoints = null;
       // On floor 5, with the goal also on floor 5 and a mode other than return, tenants are linked
       // directly to the start in random order. Floor 5 counts as fully connected, as in
       // ChConnectRoad.
       if ((startPoint_address_y == goalPoint_floor && ( startPoint_address_y == 5 && (route_mode != 2) ))) {
-        movePoint = new MovePoint(startPoint_address_x, startPoint_address_y);
+        startPoint = new MovePoint(startPoint_address_x, startPoint_address_y);
         going_tenant = this.GetGoingTenant(goalPoint_floor);
         int[] randArray = this.GetRandArray(going_tenant.Size());
         for (int index = 0; index < randArray.Length; ++index) {
           data_kasa.Tenant tenant = (data_kasa.Tenant)going_tenant.ElementAt(randArray[index]);
-          MovePoint movePoint3 = new MovePoint(tenant.house_number, tenant.floor);
-          movePoint3.edges_to.AddElement(movePoint);
-          movePoint3.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint3.address[0], movePoint.address[0])));
-          movePoint.edges_to.AddElement(movePoint3);
-          movePoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint3.address[0], movePoint.address[0])));
-          node.AddElement(movePoint);
-          node.AddElement(movePoint3);
-          java.util.Vector routeData = TempNode.GetInstance().GetRouteData(movePoint, movePoint3);
-          node.RemoveElement(movePoint);
-          node.RemoveElement(movePoint3);
+          MovePoint tenantPoint = new MovePoint(tenant.house_number, tenant.floor);
+          tenantPoint.edges_to.AddElement(startPoint);
+          tenantPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(tenantPoint.address[0], startPoint.address[0])));
+          startPoint.edges_to.AddElement(tenantPoint);
+          startPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(tenantPoint.address[0], startPoint.address[0])));
+          node.AddElement(startPoint);
+          node.AddElement(tenantPoint);
+          java.util.Vector routeData = TempNode.GetInstance().GetRouteData(startPoint, tenantPoint);
+          node.RemoveElement(startPoint);
+          node.RemoveElement(tenantPoint);
           if (routeData != null) {
             return routeData;
           }
@@ -675,18 +675,18 @@ namespace game_kasa {
       }
       // Other cases go through the move points, the stairs, escalators and lifts, reachable from
       // the start cell. Without any, there is no route.
-      movePoint2 = this.GetMovePoint(startPoint_address_x, startPoint_address_y);
-      if (movePoint2.Size() == 0) {
+      startFloorPoints = this.GetMovePoint(startPoint_address_x, startPoint_address_y);
+      if (startFloorPoints.Size() == 0) {
         console.Info("■HumanManager.java getMoveRouteData() 移動ポイントからのSTEP系のパスが存在しません", null);
         return null;
       }
-      movePoint = new MovePoint(startPoint_address_x, startPoint_address_y);
-      for (int i = 0; i < movePoint2.Size(); ++i) {
-        MovePoint movePoint4 = (MovePoint)movePoint2.ElementAt(i);
-        movePoint.edges_to.AddElement(movePoint4);
-        movePoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint.address[0], movePoint4.address[0])));
-        movePoint4.edges_to.AddElement(movePoint);
-        movePoint4.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint.address[0], movePoint4.address[0])));
+      startPoint = new MovePoint(startPoint_address_x, startPoint_address_y);
+      for (int i = 0; i < startFloorPoints.Size(); ++i) {
+        MovePoint floorPoint = (MovePoint)startFloorPoints.ElementAt(i);
+        startPoint.edges_to.AddElement(floorPoint);
+        startPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(startPoint.address[0], floorPoint.address[0])));
+        floorPoint.edges_to.AddElement(startPoint);
+        floorPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(startPoint.address[0], floorPoint.address[0])));
       }
       if ((route_mode == 2)) {
         // The return mode targets type-5 tenants on every floor, collected by GetEntrancesTenant.
@@ -697,57 +697,57 @@ namespace game_kasa {
       int[] randArray2 = this.GetRandArray(going_tenant.Size());
       for (int j = 0; j < randArray2.Length; ++j) {
         data_kasa.Tenant tenant2 = (data_kasa.Tenant)going_tenant.ElementAt(randArray2[j]);
-        java.util.Vector movePoint5 = this.GetMovePoint(tenant2.house_number, goalPoint_floor);
-        if (movePoint5.Size() == 0) {
+        java.util.Vector goalFloorPoints = this.GetMovePoint(tenant2.house_number, goalPoint_floor);
+        if (goalFloorPoints.Size() == 0) {
           continue;
         }
-        MovePoint movePoint6 = new MovePoint(tenant2.house_number, tenant2.floor);
-        for (int k = 0; k < movePoint5.Size(); ++k) {
-          MovePoint movePoint7 = (MovePoint)movePoint5.ElementAt(k);
-          movePoint6.edges_to.AddElement(movePoint7);
-          movePoint6.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint6.address[0], movePoint7.address[0])));
-          movePoint7.edges_to.AddElement(movePoint6);
-          movePoint7.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint6.address[0], movePoint7.address[0])));
+        MovePoint goalPoint = new MovePoint(tenant2.house_number, tenant2.floor);
+        for (int k = 0; k < goalFloorPoints.Size(); ++k) {
+          MovePoint goalFloorPoint = (MovePoint)goalFloorPoints.ElementAt(k);
+          goalPoint.edges_to.AddElement(goalFloorPoint);
+          goalPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(goalPoint.address[0], goalFloorPoint.address[0])));
+          goalFloorPoint.edges_to.AddElement(goalPoint);
+          goalFloorPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(goalPoint.address[0], goalFloorPoint.address[0])));
         }
-        node.AddElement(movePoint);
-        node.AddElement(movePoint6);
-        java.util.Vector routeData2 = TempNode.GetInstance().GetRouteData(movePoint, movePoint6);
-        MovePoint movePoint8 = null;
-        int num2 = 0;
+        node.AddElement(startPoint);
+        node.AddElement(goalPoint);
+        java.util.Vector routeData2 = TempNode.GetInstance().GetRouteData(startPoint, goalPoint);
+        MovePoint floorPoint = null;
+        int edgeIndex = 0;
         if (routeData2 != null) {
-          for (int l = 0; l < movePoint2.Size(); ++l) {
-            movePoint8 = (MovePoint)movePoint2.ElementAt(l);
-            num2 = movePoint8.edges_to.IndexOf(movePoint);
-            if ((num2 == -1)) {
+          for (int l = 0; l < startFloorPoints.Size(); ++l) {
+            floorPoint = (MovePoint)startFloorPoints.ElementAt(l);
+            edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
+            if ((edgeIndex == -1)) {
               continue;
             }
-            movePoint8.edges_to.RemoveElementAt(num2);
-            movePoint8.edges_cost.RemoveElementAt(num2);
+            floorPoint.edges_to.RemoveElementAt(edgeIndex);
+            floorPoint.edges_cost.RemoveElementAt(edgeIndex);
           }
         }
-        for (int i2 = 0; i2 < movePoint5.Size(); ++i2) {
-          movePoint8 = (MovePoint)movePoint5.ElementAt(i2);
-          num2 = movePoint8.edges_to.IndexOf(movePoint6);
-          if ((num2 == -1)) {
+        for (int i2 = 0; i2 < goalFloorPoints.Size(); ++i2) {
+          floorPoint = (MovePoint)goalFloorPoints.ElementAt(i2);
+          edgeIndex = floorPoint.edges_to.IndexOf(goalPoint);
+          if ((edgeIndex == -1)) {
             continue;
           }
-          movePoint8.edges_to.RemoveElementAt(num2);
-          movePoint8.edges_cost.RemoveElementAt(num2);
+          floorPoint.edges_to.RemoveElementAt(edgeIndex);
+          floorPoint.edges_cost.RemoveElementAt(edgeIndex);
         }
-        node.RemoveElement(movePoint);
-        node.RemoveElement(movePoint6);
+        node.RemoveElement(startPoint);
+        node.RemoveElement(goalPoint);
         if (routeData2 != null) {
           return routeData2;
         }
       }
-      for (int i3 = 0; i3 < movePoint2.Size(); ++i3) {
-        MovePoint movePoint8 = (MovePoint)movePoint2.ElementAt(i3);
-        int num2 = movePoint8.edges_to.IndexOf(movePoint);
-        if ((num2 == -1)) {
+      for (int i3 = 0; i3 < startFloorPoints.Size(); ++i3) {
+        MovePoint floorPoint = (MovePoint)startFloorPoints.ElementAt(i3);
+        int edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
+        if ((edgeIndex == -1)) {
           continue;
         }
-        movePoint8.edges_to.RemoveElementAt(num2);
-        movePoint8.edges_cost.RemoveElementAt(num2);
+        floorPoint.edges_to.RemoveElementAt(edgeIndex);
+        floorPoint.edges_cost.RemoveElementAt(edgeIndex);
       }
       return null;
     }
@@ -760,28 +760,28 @@ namespace game_kasa {
       // Links a temporary start point to this floor's move points and asks TempNode for a return
       // route. The back-edges are then removed by index, which assumes each floor point still
       // holds its edge to the start point.
-      java.util.Vector movePoint = this.GetMovePoint(startPoint_address_x, startPoint_address_y);
-      if (movePoint.Size() == 0) {
+      java.util.Vector floorPoints = this.GetMovePoint(startPoint_address_x, startPoint_address_y);
+      if (floorPoints.Size() == 0) {
         console.Info("■HumanManager.java getMoveRouteDataReturn() 移動ポイントからのSTEP系のパスが存在しません", null);
         return null;
       }
-      MovePoint movePoint2 = new MovePoint(startPoint_address_x, startPoint_address_y);
-      for (int i = 0; i < movePoint.Size(); ++i) {
-        MovePoint movePoint3 = (MovePoint)movePoint.ElementAt(i);
-        movePoint2.edges_to.AddElement(movePoint3);
-        movePoint2.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint2.address[0], movePoint3.address[0])));
-        movePoint3.edges_to.AddElement(movePoint2);
-        movePoint3.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(movePoint2.address[0], movePoint3.address[0])));
+      MovePoint startPoint = new MovePoint(startPoint_address_x, startPoint_address_y);
+      for (int i = 0; i < floorPoints.Size(); ++i) {
+        MovePoint floorPoint = (MovePoint)floorPoints.ElementAt(i);
+        startPoint.edges_to.AddElement(floorPoint);
+        startPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(startPoint.address[0], floorPoint.address[0])));
+        floorPoint.edges_to.AddElement(startPoint);
+        floorPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(startPoint.address[0], floorPoint.address[0])));
       }
-      TempNode.GetInstance().node.AddElement(movePoint2);
-      java.util.Vector routeDataReturn = TempNode.GetInstance().GetRouteDataReturn(movePoint2);
-      for (int j = 0; j < movePoint.Size(); ++j) {
-        MovePoint movePoint4 = (MovePoint)movePoint.ElementAt(j);
-        int index = movePoint4.edges_to.IndexOf(movePoint2);
-        movePoint4.edges_to.RemoveElementAt(index);
-        movePoint4.edges_cost.RemoveElementAt(index);
+      TempNode.GetInstance().node.AddElement(startPoint);
+      java.util.Vector routeDataReturn = TempNode.GetInstance().GetRouteDataReturn(startPoint);
+      for (int j = 0; j < floorPoints.Size(); ++j) {
+        MovePoint floorPoint = (MovePoint)floorPoints.ElementAt(j);
+        int index = floorPoint.edges_to.IndexOf(startPoint);
+        floorPoint.edges_to.RemoveElementAt(index);
+        floorPoint.edges_cost.RemoveElementAt(index);
       }
-      TempNode.GetInstance().node.RemoveElement(movePoint2);
+      TempNode.GetInstance().node.RemoveElement(startPoint);
       if (routeDataReturn != null) {
         return routeDataReturn;
       }
