@@ -494,8 +494,8 @@ namespace game_kasa {
     /// <summary>
     /// Finds a walking route from the start cell to the first reachable tenant in going_tenant
     /// order. Temporary MovePoints for the start and the goal are linked into the shared graph.
-    /// Their edges are added to the permanent floor points and must be removed again once a route
-    /// is found, or later searches would see stale edges.
+    /// Their edges are added to the permanent floor points and are removed again before it returns,
+    /// found or not, or later searches would see stale edges.
     /// </summary>
     public java.util.Vector GetMoveRouteDataGo(int startPoint_address_x, int startPoint_address_y, data_kasa.Tenant[] going_tenant, int tenantNum, Human_K human_k) {
       MovePoint startPoint = null;
