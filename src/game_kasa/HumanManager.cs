@@ -543,7 +543,6 @@ namespace game_kasa {
         startFloorPoint.edges_cost.AddElement(new java.lang.JInteger(Map.GetDisAddress(startPoint.address[0], startFloorPoint.address[0])));
       }
       MovePoint floorPoint = null;
-      int edgeIndex = 0;
       for (int k = 0; k < tenantNum; ++k) {
         data_kasa.Tenant tenant2 = going_tenant[k];
         // A tenant reachable along the same floor is linked straight to the start point. Any other
@@ -562,15 +561,7 @@ namespace game_kasa {
           if (routeData2 != null) {
             // Removes the start point's back-edges from the floor points before returning the
             // route.
-            for (int l = 0; l < startFloorPoints.Size(); ++l) {
-              floorPoint = (MovePoint)startFloorPoints.ElementAt(l);
-              edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
-              if ((edgeIndex == -1)) {
-                continue;
-              }
-              floorPoint.edges_to.RemoveElementAt(edgeIndex);
-              floorPoint.edges_cost.RemoveElementAt(edgeIndex);
-            }
+            RemoveEdgesTo(startFloorPoints, startPoint);
             if ((human_k.address[1] == tenant2.floor)) {
               human_k.hashigo_useCommonFlor++;
             } else {
@@ -595,26 +586,10 @@ namespace game_kasa {
           node.AddElement(goalPoint);
           java.util.Vector routeData3 = TempNode.GetInstance().GetRouteData(startPoint, goalPoint);
           if (routeData3 != null) {
-            for (int n = 0; n < startFloorPoints.Size(); ++n) {
-              floorPoint = (MovePoint)startFloorPoints.ElementAt(n);
-              edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
-              if ((edgeIndex == -1)) {
-                continue;
-              }
-              floorPoint.edges_to.RemoveElementAt(edgeIndex);
-              floorPoint.edges_cost.RemoveElementAt(edgeIndex);
-            }
+            RemoveEdgesTo(startFloorPoints, startPoint);
           }
           // The goal point's back-edges are always removed, whether or not a route was found.
-          for (int i2 = 0; i2 < goalFloorPoints.Size(); ++i2) {
-            floorPoint = (MovePoint)goalFloorPoints.ElementAt(i2);
-            edgeIndex = floorPoint.edges_to.IndexOf(goalPoint);
-            if ((edgeIndex == -1)) {
-              continue;
-            }
-            floorPoint.edges_to.RemoveElementAt(edgeIndex);
-            floorPoint.edges_cost.RemoveElementAt(edgeIndex);
-          }
+          RemoveEdgesTo(goalFloorPoints, goalPoint);
           node.RemoveElement(startPoint);
           node.RemoveElement(goalPoint);
           if (routeData3 != null) {
@@ -627,15 +602,7 @@ namespace game_kasa {
           }
         }
       }
-      for (int i3 = 0; i3 < startFloorPoints.Size(); ++i3) {
-        floorPoint = (MovePoint)startFloorPoints.ElementAt(i3);
-        edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
-        if ((edgeIndex == -1)) {
-          continue;
-        }
-        floorPoint.edges_to.RemoveElementAt(edgeIndex);
-        floorPoint.edges_cost.RemoveElementAt(edgeIndex);
-      }
+      RemoveEdgesTo(startFloorPoints, startPoint);
       return null;
     }
     
@@ -712,43 +679,17 @@ namespace game_kasa {
         node.AddElement(startPoint);
         node.AddElement(goalPoint);
         java.util.Vector routeData2 = TempNode.GetInstance().GetRouteData(startPoint, goalPoint);
-        MovePoint floorPoint = null;
-        int edgeIndex = 0;
         if (routeData2 != null) {
-          for (int l = 0; l < startFloorPoints.Size(); ++l) {
-            floorPoint = (MovePoint)startFloorPoints.ElementAt(l);
-            edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
-            if ((edgeIndex == -1)) {
-              continue;
-            }
-            floorPoint.edges_to.RemoveElementAt(edgeIndex);
-            floorPoint.edges_cost.RemoveElementAt(edgeIndex);
-          }
+          RemoveEdgesTo(startFloorPoints, startPoint);
         }
-        for (int i2 = 0; i2 < goalFloorPoints.Size(); ++i2) {
-          floorPoint = (MovePoint)goalFloorPoints.ElementAt(i2);
-          edgeIndex = floorPoint.edges_to.IndexOf(goalPoint);
-          if ((edgeIndex == -1)) {
-            continue;
-          }
-          floorPoint.edges_to.RemoveElementAt(edgeIndex);
-          floorPoint.edges_cost.RemoveElementAt(edgeIndex);
-        }
+        RemoveEdgesTo(goalFloorPoints, goalPoint);
         node.RemoveElement(startPoint);
         node.RemoveElement(goalPoint);
         if (routeData2 != null) {
           return routeData2;
         }
       }
-      for (int i3 = 0; i3 < startFloorPoints.Size(); ++i3) {
-        MovePoint floorPoint = (MovePoint)startFloorPoints.ElementAt(i3);
-        int edgeIndex = floorPoint.edges_to.IndexOf(startPoint);
-        if ((edgeIndex == -1)) {
-          continue;
-        }
-        floorPoint.edges_to.RemoveElementAt(edgeIndex);
-        floorPoint.edges_cost.RemoveElementAt(edgeIndex);
-      }
+      RemoveEdgesTo(startFloorPoints, startPoint);
       return null;
     }
     
@@ -786,6 +727,19 @@ namespace game_kasa {
         return routeDataReturn;
       }
       return null;
+    }
+    
+    /// <summary>Removes the edge to point from each of points that holds one.</summary>
+    private static void RemoveEdgesTo(java.util.Vector points, MovePoint point) {
+      for (int i = 0; i < points.Size(); ++i) {
+        MovePoint movePoint = (MovePoint)points.ElementAt(i);
+        int index = movePoint.edges_to.IndexOf(point);
+        if ((index == -1)) {
+          continue;
+        }
+        movePoint.edges_to.RemoveElementAt(index);
+        movePoint.edges_cost.RemoveElementAt(index);
+      }
     }
     
     /// <summary>
