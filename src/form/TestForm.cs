@@ -46,7 +46,7 @@ namespace form
 		public static int mode_sale_hanabi;
 		public static bool mode_sale_now;
 
-		/// <summary>The chipModels_K_ index that build mode places (Map.Build_route reads it).</summary>
+		/// <summary>The chipModels_K_ index that build mode places.</summary>
 		public int buildNo_;
 		public int buildEffectWait_;
 		/// <summary>The facing of the step being built, 0 up to the right, 1 up to the left.</summary>

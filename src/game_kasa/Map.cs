@@ -884,7 +884,7 @@ namespace game_kasa {
                 }
                 for(int x = start_x ; x <= end_x ; x++){
                     if(tenant[start_y][x].flg_exist)continue;
-                    tenant[start_y][x].Build(apdat_.chipModels_K_[apdat_.frmTest_.buildNo_],x,start_y,1,1);
+                    tenant[start_y][x].Build(buildModel,x,start_y,1,1);
                 }
             }else{
                 //縦方向に設置
@@ -901,11 +901,11 @@ namespace game_kasa {
                            tenant[y][start_x].chip_tenant.type_ == ChipModel.TYPE_ELEVATOR ){
                             continue;
                         }
-                        tenant[y][start_x].Build(apdat_.chipModels_K_[apdat_.frmTest_.buildNo_],start_x,start_y,size_yoko,size_tate);
+                        tenant[y][start_x].Build(buildModel,start_x,start_y,size_yoko,size_tate);
                         tenant[y][start_x].elevator = new Elevator(tenant[y][start_x]);
                     }else{
                         if(tenant[y][start_x].flg_exist) continue;
-                        tenant[y][start_x].Build(apdat_.chipModels_K_[apdat_.frmTest_.buildNo_],start_x,y,1,1);
+                        tenant[y][start_x].Build(buildModel,start_x,y,1,1);
                     }
                 }
             }

@@ -335,9 +335,8 @@ namespace main
             Rival.GetInstance().NewGame();
 
             // The entrances go first: laying the first floors clears the cells and lays the
-            // floor chip (frmTest_.buildNo_) under them again, which keeps them.
+            // floor chip under them again, which keeps them.
             Map map = Map.GetInstance();
-            frmTest_.buildNo_ = Tenant.TENANT_ID_ROUTE;
             map.SetInitDepartEntrance(PlayerData.now_HNNum);
             map.SetInitDepartTenant();
             Camera.GetInstance().SetCameraLimitData();

@@ -165,5 +165,19 @@ namespace Game.Tests
 				AppData.FRAME_TIME = frameTime;
 			}
 		}
+
+		[Fact]
+		public void TheDebugLayoutLaysItsFloorsWithTheFloorChipWhateverTheBuildPicked()
+		{
+			// The build window last picked 階段; the layout's floors still carry no step, and its
+			// stairs stand in the one column beside the left edge.
+			AppData apdat = GameRun.NewStore();
+			apdat.frmTest_.buildNo_ = data_kasa.Tenant.TENANT_ID_STAIRS1;
+			game_kasa.Map map = game_kasa.Map.GetInstance();
+			map.SetDebugDepartTenant(0);
+			int left = map.GetSetSpaceAddress()[2];
+			Assert.NotNull(map.tenant[1][left + 1].chip_step);
+			Assert.Null(map.tenant[1][left + 2].chip_step);
+		}
 	}
 }
